@@ -23,7 +23,7 @@ public class flash : MonoBehaviour
 	/// <summary>
 	/// Resets the tint to opaque white, restarting the fade.
 	/// </summary>
-	void OnFlash()
+	public void OnFlash()
 	{
 	Color alfa;
 	alfa.r = 1;

@@ -20,6 +20,7 @@ private Transform myTransform;
 	public virtual void  Awake (){
 		gcamera = GameObject.FindWithTag("MainCamera");
 	    gc = GameObject.FindWithTag("GameController");
+	    texDetect = (gc.GetComponent(typeof(game)) as game).texDetect;
 	    gp = GameObject.FindWithTag("Player");
 	    float a = 0;
 	    obj = transform.parent; 
@@ -57,6 +58,7 @@ private Transform myTransform;
 			 Vector3 titlePos=gcamera.camera.WorldToScreenPoint(myTransform.position); 
 			    titlePos.y=Screen.height-titlePos.y;
 				int di=Screen.width*15/100;
+				if(titlePos.z>0) GUI.DrawTexture(new Rect(titlePos.x-di/2,titlePos.y-di/2,di,di),texDetect,ScaleMode.StretchToFill,true,10.0f);
 		 }
 	}
 	

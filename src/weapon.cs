@@ -240,6 +240,9 @@ public class weapon : MonoBehaviour
 						// Damage is 10 for M4, 30 for M16 and 100 for MK12.
 						StartCoroutine(hit.transform.gameObject.GetComponent<zombieWeapon>().hit( (typeM4 ? 10 : 0) + (typeM16 ? 30 : 0) + (typeMK12 ? 100 : 0) ));
 			         }
+			         if(hit.transform.gameObject.GetComponent<crate>() && !hit.transform.gameObject.GetComponent<crate>().hit) hit.transform.gameObject.GetComponent<crate>().StartCoroutine(hit.transform.gameObject.GetComponent<crate>().Break());
+			         if(hit.transform.gameObject.GetComponent<mouse>() && hit.transform.gameObject.GetComponent<mouse>().animation.enabled) hit.transform.gameObject.GetComponent<mouse>().StartCoroutine(hit.transform.gameObject.GetComponent<mouse>().Hit());
+			         if(hit.transform.gameObject.GetComponent<infect>()) hit.transform.gameObject.GetComponent<infect>().Release();
 		        }
 	        }
 	    }
