@@ -21,8 +21,8 @@ public class ProductManager : MonoBehaviour
 				{
 					if(PlayerPrefs.GetString("use") == "com.AlroNo.Survivor.Heart")
 					{
-						// Only at 100 or above is the heart refused; from 90, 50 is added giving
-						// 140, capped at 200.
+						// Only at 100 or above is the heart refused; below it 50 is added, capped
+						// at 100.
 						if(PlayerPrefs.GetFloat("health") >= 100)
 						{
 							Debug.Log("hit");
@@ -33,7 +33,7 @@ public class ProductManager : MonoBehaviour
 						{
 							PlayerPrefs.SetFloat("health", PlayerPrefs.GetFloat("health") + 50);
 							
-							if(PlayerPrefs.GetFloat("health") > 200) PlayerPrefs.SetFloat("health", 200);
+							if(PlayerPrefs.GetFloat("health") > 100) PlayerPrefs.SetFloat("health", 100);
 							
 							PlayerPrefs.SetFloat("point", PlayerPrefs.GetFloat("point") - PlayerPrefs.GetFloat("use_point"));
 							JSSceneManager.message = "Purchase success, points deducted";

@@ -27,8 +27,8 @@ public class action : MonoBehaviour
 		float difficulty = 0f;
 		
 		class_handler.wave++;
-		// difficulty is always 0.7, so zombies get 0.7 and dogs 1.4 on every wave.
-		difficulty += 0.7f;
+		// difficulty grows by 0.7 each wave (0.7, 1.4, 2.1, ...); dogs get twice it, up to the clamps.
+		difficulty += 0.7f * class_handler.wave;
 		
 		StartCoroutine(PopUp(class_handler.wave));
 		

@@ -101,12 +101,10 @@ _dyn_vec3.x = res;
 transform.localPosition = _dyn_vec3;
 }
 if(offset.y != 0){
-// The y offset is added in world space while the x offset is local, so under a scaled or moved
-// parent the two axes shift by different amounts.
-res = transform.position.y + offset.y;
-_dyn_vec3 = transform.position;
+res = transform.localPosition.y + offset.y;
+_dyn_vec3 = transform.localPosition;
 _dyn_vec3.y = res;
-transform.position = _dyn_vec3;
+transform.localPosition = _dyn_vec3;
 }   }
     /// <summary>
     /// Waits one frame so the camera and other objects exist before the listener starts; then

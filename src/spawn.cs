@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 /// <summary>
-/// Spawns Target repeatedly while fewer than Limit+1 objects with Tag exist.
+/// Spawns Target repeatedly while fewer than Limit objects with Tag exist.
 /// </summary>
 public class spawn : MonoBehaviour {
 	
@@ -33,9 +33,7 @@ public class spawn : MonoBehaviour {
 		while (true) {
 			int count=0;
 			foreach(GameObject g in GameObject.FindGameObjectsWithTag(Tag)) count++;
-			// Uses <=, so up to Limit+1 tagged objects can exist, e.g. two with the default Limit
-			// of 1.
-			if (Target && count<=Limit) { 
+			if (Target && count<Limit) { 
 				clone = Instantiate(Target,new Vector3(transform.position.x+Random.Range(-Radius/2,Radius/2),transform.position.y,transform.position.z+Random.Range(-Radius/2,Radius/2)),Quaternion.identity) as GameObject; 
 				// Replaces the first offset: final x and z fall within the full Radius, not
 				// Radius/2.
