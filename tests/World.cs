@@ -1,0 +1,45 @@
+// Shared by the tests: one engine world, reset before each test; xunit's parallel runs are off.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class World : IDisposable
+{
+	// The scripts' and outside stand-ins' static fields as the process began: each test starts from them.
+	static readonly Dictionary<FieldInfo, object> statics = new[] { typeof(main).Assembly, typeof(EasySocial).Assembly }
+		.SelectMany(a => a.GetTypes()).Where(t => t.Namespace == null)
+		.SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+		.Where(f => !f.IsLiteral && !f.IsInitOnly).ToDictionary(f => f, f => f.GetValue(null));
+
+	protected World()
+	{
+		Host.Reset();
+		foreach (var s in statics) s.Key.SetValue(null, s.Value);
+		EasyStoreKit.Reset();
+		GameKitJNABinding.Scores.Clear();
+	}
+
+	public void Dispose() { Assert.Empty(Host.Errors); }
+
+	protected static GameObject Make(string name, string tag = null, Transform parent = null)
+	{
+		GameObject go = new GameObject(name);
+		if (tag != null) go.tag = tag;
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	protected static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
+
+	// Clicks the middle of a GUI rect and runs the frame that answers it.
+	protected static void Click(Rect r)
+	{
+		Host.Click(r.x + r.width / 2, r.y + r.height / 2);
+		Host.Frame();
+	}
+}
