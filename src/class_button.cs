@@ -170,6 +170,7 @@ transform.localPosition = _dyn_vec3;
         }
         }else{
 	    if(onClickPassingValue <= PlayerPrefs.GetFloat(onClickPassingTag) || string.IsNullOrEmpty(onClickPassingTag)){
+        if(!string.IsNullOrEmpty(onClickLoadLvl)) Application.LoadLevel(PlayerPrefs.GetFloat(onClickLoadLvl) != 1 ? "Game" + (PlayerPrefs.GetFloat(onClickLoadLvl) - 1) : "Game");
         if(!string.IsNullOrEmpty(onClickLoad)){
         Application.LoadLevel(onClickLoad);
         }

@@ -74,6 +74,11 @@ namespace UnityEngine
 		public Component AddComponent(Type type)
 		{
 			Component c = (Component)Activator.CreateInstance(type);
+			// As a scene's scripts come from Unity's serializer: their serialized strings and arrays are empty, never null.
+			if (c is MonoBehaviour)
+				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && f.GetValue(c) == null)
+						if (f.FieldType == typeof(string)) f.SetValue(c, ""); else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			Attach(c);
 			return c;
 		}
@@ -120,6 +125,8 @@ namespace UnityEngine
 	public class Component : Object
 	{
 		public GameObject gameObject;
+		// As in Unity, a component's name is its game object's.
+		public new string name { get { return gameObject.name; } set { gameObject.name = value; } }
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public Component GetComponent(Type type) { return gameObject.GetComponent(type); }

@@ -22,7 +22,8 @@ namespace UnityEngine
 		public static int loadedLevel;
 		public static string loadedLevelName = "";
 		public static NetworkReachability internetReachability;
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
+		internal static RuntimePlatform device;
+		public static RuntimePlatform platform { get { return device; } }
 		public static int targetFrameRate;
 		public static List<string> screenshots = new List<string>();
 
@@ -36,7 +37,7 @@ namespace UnityEngine
 
 		internal static void Reset()
 		{
-			loadedLevel = 0; loadedLevelName = ""; targetFrameRate = 0; screenshots.Clear();
+			loadedLevel = 0; loadedLevelName = ""; targetFrameRate = 0; screenshots.Clear(); device = RuntimePlatform.LinuxPlayer;
 			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
 		}
 	}

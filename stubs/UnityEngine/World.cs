@@ -335,6 +335,9 @@ namespace UnityEngine
 		// The keys held down from the next frame on.
 		public static void Keys(params KeyCode[] keys) { Input.held = new HashSet<KeyCode>(keys); }
 
+		// The device the game runs on (a desktop player unless the host says otherwise).
+		public static void Platform(RuntimePlatform platform) { Application.device = platform; }
+
 		// Keeps a prefab out of the running world, for Resources.Load and Instantiate.
 		public static GameObject Prefab(string name, GameObject go)
 		{
