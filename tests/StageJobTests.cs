@@ -75,6 +75,7 @@ public class StageJobTests : StageLayout
 		Host.Frame();
 		Host.Click(Screen.width / 2, 10); Host.Frame();
 		Assert.Equal(0, Time.timeScale);
+		Assert.True(GC.transform.Find("Sound").audio.isPlaying);
 		Host.Frames(10);
 		Menu(0.17f);
 		Assert.Equal(1, Time.timeScale);
@@ -88,18 +89,20 @@ public class StageJobTests : StageLayout
 	[Fact]
 	public void DAHealthPackAdds30AndUsesOneThenSaysNoHealthPack()
 	{
-		PlayerPrefs.SetFloat("health", 1);
+		PlayerPrefs.SetFloat("health", 2);
 		item it = Item("health", -0.3f);
 		Host.Frame();
 		Pl.health = 60;
 		Tap(it.transform.position);
 		Assert.Equal(90, Pl.health);
-		Assert.Equal(0, PlayerPrefs.GetFloat("health"));
-		Host.Run(1);
+		Assert.Equal(1, PlayerPrefs.GetFloat("health"));
+		Tap(it.transform.position);
+		Assert.Equal(100, Pl.health);
+		Pl.health = 50;
 		Tap(it.transform.position);
 		Host.Run(1);
 		Assert.Equal("No Health Pack", Info.text);
-		Assert.Equal(90, Pl.health);
+		Assert.Equal(50, Pl.health);
 	}
 
 	[Fact]
@@ -132,7 +135,7 @@ public class StageJobTests : StageLayout
 		Add<AudioSource>(Cam);
 		cg.hand = Kid(Cam, "Hand"); cg.grenadeShowOff = Kid(Cam, "ShowOff");
 		cg.imageGrenade = new Texture[2]; cg.stock = 1;
-		GameObject g = Make("Grenade");
+		GameObject g = Make("Grenade", "nade");
 		Add<Rigidbody>(g); Add<Grenade>(g); Kid(g, "Area", typeof(MeshRenderer));
 		cg.grenadePrefab = Host.Prefab("grenade", g);
 		Host.Prefab("Explode", Make("Explode", "boom"));
@@ -148,6 +151,8 @@ public class StageJobTests : StageLayout
 		Assert.Equal(100, b.health);
 		Assert.Equal(1, Count("boom"));
 		Assert.False(cg.grenadeShowOff);
+		Host.Click(Screen.width * 0.85f, Screen.height * 0.6f); Host.Frame();
+		Assert.Equal(0, Count("nade"));
 	}
 
 	[Fact]
@@ -206,10 +211,11 @@ public class StageJobTests : StageLayout
 	public void EALaserHurtsThePlayerUntilTheLevelFails()
 	{
 		Laser(5, 180);
-		Host.Frame();
+		Host.Frames(2);
 		Assert.Equal(50, Pl.health);
+		Assert.Equal("50", P.transform.Find("DigitalPanel/Health").GetComponent<TextMesh>().text);
 		Assert.True(P.transform.Find("SoundHurt").audio.isPlaying);
-		Host.Frames(11);
+		Host.Frames(10);
 		Assert.Equal("Failed", Application.loadedLevelName);
 	}
 
@@ -236,14 +242,16 @@ public class StageJobTests : StageLayout
 		Assert.False(c.renderer.enabled);
 		Assert.Equal(1, Count("debris"));
 		itemTake t = GameObject.FindWithTag("money").GetComponent<itemTake>();
-		Assert.True(t.amount > 0);
+		float amount = t.amount;
+		Assert.True(amount > 0);
 		Host.Frame();
 		Assert.False(t.taken);
 		Walk(0, 5);
-		Assert.Equal(t.amount, PlayerPrefs.GetFloat("credit"));
-		Assert.Equal(t.amount, G.credit);
+		Assert.Equal(amount, PlayerPrefs.GetFloat("credit"));
+		Assert.Equal(amount, G.credit);
 		Host.Run(1.1f);
 		Assert.Equal(0, Count("money"));
+		Assert.Equal(amount, PlayerPrefs.GetFloat("credit"));
 	}
 
 	[Fact]
@@ -262,10 +270,7 @@ public class StageJobTests : StageLayout
 	public void GEnteringTheFinishWithNoZombiesLeftGivesStarsLessDeathsAndLoads3()
 	{
 		PlayerPrefs.SetFloat("unlock", 1);
-		GameObject f = At(Kid(GC, "Finish", typeof(SphereCollider)), 3, 0);
-		f.GetComponent<SphereCollider>().isTrigger = true;
-		Kid(f, "Msg", typeof(TextMesh));
-		Add<finish>(f).stage = 2;
+		GameObject f = Finish(2);
 		Zombie(20, "head");
 		Host.Frame();
 		Fire(0.02f); Host.Frame();

@@ -36,21 +36,21 @@ public abstract class StageLayout : World
 		Host.Prefab("SoundShoot", Make("SoundShoot", "sound"));
 		GC = Make("GC", "GameController");
 		G = Add<game>(GC);
-		Kid(GC, "Sound", typeof(AudioSource));
+		Snd(Kid(GC, "Sound"));
 		GameObject i = Make("Info", "info");
 		Info = Add<TextMesh>(i); Add<info>(i);
 		Kid(i, "Dark", typeof(MeshRenderer));
-		Kid(Make("Count", "zombieCount"), ".", typeof(GUIText), typeof(font));
+		GameObject k = Make("Count", "zombieCount");
+		Add<GUIText>(k); Add<font>(k);
 	}
 
 	// The child at path under root, made where missing (at the parent's origin and turn), with the components given.
 	protected static GameObject Kid(GameObject root, string path, params System.Type[] types)
 	{
 		Transform t = root.transform;
-		if (path != ".")
-			foreach (string n in path.Split('/'))
-				if (t.Find(n)) t = t.Find(n);
-				else { t = Make(n, null, t).transform; t.localPosition = Vector3.zero; t.localRotation = Quaternion.identity; }
+		foreach (string n in path.Split('/'))
+			if (t.Find(n)) t = t.Find(n);
+			else { t = Make(n, null, t).transform; t.localPosition = Vector3.zero; t.localRotation = Quaternion.identity; }
 		foreach (var c in types) t.gameObject.AddComponent(c);
 		return t.gameObject;
 	}
@@ -114,15 +114,31 @@ public abstract class StageLayout : World
 		return Add<crate>(c);
 	}
 
-	// Holds F (or no key) for the time given.
-	protected static void Fire(float seconds, bool f = true)
+	// The finish for a stage, a trigger under the GameController at x 3, off the gun's line.
+	protected GameObject Finish(float stage)
 	{
-		if (f) Host.Keys(KeyCode.F);
+		GameObject f = At(Kid(GC, "Finish", typeof(SphereCollider)), 3, 0);
+		f.GetComponent<SphereCollider>().isTrigger = true;
+		Kid(f, "Msg", typeof(TextMesh));
+		Add<finish>(f).stage = stage;
+		return f;
+	}
+
+	// Holds F for the time given.
+	protected static void Fire(float seconds)
+	{
+		Host.Keys(KeyCode.F);
 		Host.Run(seconds);
 		Host.Keys();
 	}
 
-	// Clicks the GUI point over a world position, as item and marker buttons sit.
+	// Single shots, each followed by the half second the fire rate asks.
+	protected static void Shoot(int n)
+	{
+		for (int i = 0; i < n; i++) { Fire(0.02f); Host.Run(0.5f); }
+	}
+
+	// Clicks the GUI point over a world position, as the item buttons sit.
 	protected void Tap(Vector3 world)
 	{
 		Vector3 s = Cam.camera.WorldToScreenPoint(world);
