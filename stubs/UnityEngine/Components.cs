@@ -49,7 +49,7 @@ namespace UnityEngine
 
 	public class LineRenderer : Renderer
 	{
-		public Vector3[] positions = new Vector3[0];
+		public Vector3[] positions = new Vector3[2];
 		public Color startColor, endColor;
 		public float startWidth, endWidth;
 		public void SetColors(Color start, Color end) { startColor = start; endColor = end; }

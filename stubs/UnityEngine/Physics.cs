@@ -29,14 +29,13 @@ namespace UnityEngine
 		internal virtual float Radius { get { return 0; } }
 		// Distance from a point to the collider's surface, 0 inside.
 		internal virtual float Distance(Vector3 p) { return Math.Max(0, Vector3.Distance(p, Center) - Radius); }
-		// Where a ray first enters the collider, if it does.
+		// Where a ray first enters the collider, if it does; as in Unity, not one it starts inside.
 		internal virtual float? Enter(Ray ray)
 		{
 			Vector3 oc = ray.origin - Center;
 			float b = Vector3.Dot(oc, ray.direction), c = Vector3.Dot(oc, oc) - Radius * Radius, d = b * b - c;
-			if (d < 0) return null;
+			if (d < 0 || c < 0) return null;
 			float t = -b - (float)Math.Sqrt(d);
-			if (t < 0) t = -b + (float)Math.Sqrt(d);
 			return t < 0 ? (float?)null : t;
 		}
 	}
@@ -79,8 +78,8 @@ namespace UnityEngine
 				near = Math.Max(near, Math.Min(t1, t2));
 				far = Math.Min(far, Math.Max(t1, t2));
 			}
-			if (near > far || far < 0) return null;
-			return Math.Max(near, 0);
+			if (near > far || near < 0) return null;
+			return near;
 		}
 	}
 
