@@ -75,8 +75,8 @@ public class JSSceneManager : MonoBehaviour {
 	public virtual void buying (string productIdentifier){
 		if(Application.internetReachability != NetworkReachability.NotReachable){
 			if(loaded){
-				EasyStoreKit.BuyProductWithIdentifier(productIdentifier, 1);
 				message = "Please wait...";
+				EasyStoreKit.BuyProductWithIdentifier(productIdentifier, 1);
 			}
 			else{
 				EasyStoreKit.LoadProducts();
