@@ -75,8 +75,8 @@ public class JSSceneManager : MonoBehaviour {
 	public virtual void buying (string productIdentifier){
 		if(Application.internetReachability != NetworkReachability.NotReachable){
 			if(loaded){
-				message = "Please wait...";
 				EasyStoreKit.BuyProductWithIdentifier(productIdentifier, 1);
+				message = "Please wait...";
 			}
 			else{
 				EasyStoreKit.LoadProducts();

@@ -10,8 +10,8 @@ public class ShopTests : World
 		Add<JSSceneManager>(Make("Store")).productIdentifiers = new[] { Gun };
 	}
 
-	// Sets a request key as the shop's buttons do and gives the poller time to answer.
-	static string Ask(string key, string value, float seconds = 1)
+	// Sets a request key as the shop's buttons do and gives the poller and the store time to answer.
+	static string Ask(string key, string value, float seconds = 1.1f)
 	{
 		PlayerPrefs.SetString(key, value);
 		Host.Run(seconds);

@@ -1,7 +1,7 @@
 // Stand-in for the EasyStoreKit plug-in (App Store billing) and its sample's GUIState enum:
 // loading answers one product per assigned identifier; a purchase fails as unpaid unless a test
 // has marked the product paid; a restore restores only products a test marked paid.
-// All events fire synchronously, inside the call that causes them.
+// As a real store does, it answers later: each event fires at the start of the next frame.
 using System;
 using System.Collections.Generic;
 
@@ -50,30 +50,32 @@ public static class EasyStoreKit
 		StoreKitProduct[] products = new StoreKitProduct[identifiers.Length];
 		for (int i = 0; i < identifiers.Length; i++)
 			products[i] = new StoreKitProduct(identifiers[i]);
-		if (productsLoadedEvent != null) productsLoadedEvent(products);
+		UnityEngine.World.Later(() => { if (productsLoadedEvent != null) productsLoadedEvent(products); });
 	}
 
 	/// <summary>Succeeds (transactionPurchasedEvent) only for a product marked paid; otherwise transactionFailedEvent with UnpaidReason.</summary>
 	public static void BuyProductWithIdentifier(string productIdentifier, int quantity)
 	{
-		if (paid.Contains(productIdentifier))
+		bool isPaid = paid.Contains(productIdentifier);
+		UnityEngine.World.Later(() =>
 		{
-			if (transactionPurchasedEvent != null) transactionPurchasedEvent(productIdentifier);
-		}
-		else
-		{
-			if (transactionFailedEvent != null) transactionFailedEvent(productIdentifier, UnpaidReason);
-		}
+			if (isPaid && transactionPurchasedEvent != null) transactionPurchasedEvent(productIdentifier);
+			if (!isPaid && transactionFailedEvent != null) transactionFailedEvent(productIdentifier, UnpaidReason);
+		});
 	}
 
 	/// <summary>Raises transactionRestoredEvent for each product marked paid, in marking order, then restoreCompletedEvent.</summary>
 	public static void RestoreProducts()
 	{
-		foreach (string productIdentifier in paid.ToArray())
+		string[] restored = paid.ToArray();
+		UnityEngine.World.Later(() =>
 		{
-			if (transactionRestoredEvent != null) transactionRestoredEvent(productIdentifier);
-		}
-		if (restoreCompletedEvent != null) restoreCompletedEvent();
+			foreach (string productIdentifier in restored)
+			{
+				if (transactionRestoredEvent != null) transactionRestoredEvent(productIdentifier);
+			}
+			if (restoreCompletedEvent != null) restoreCompletedEvent();
+		});
 	}
 
 	/// <summary>For tests only: marks a product as paid for, so buying and restoring it succeed.</summary>

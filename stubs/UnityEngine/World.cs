@@ -24,10 +24,14 @@ namespace UnityEngine
 		internal static object levelToLoad;
 		internal static Action<int, string> loader;
 		internal static Dictionary<string, Object> prefabs = new Dictionary<string, Object>();
+		static List<Action> later = new List<Action>();
+
+		// For the outside stand-ins that answer as a device or a store would: at the start of the next frame.
+		internal static void Later(Action answer) { later.Add(answer); }
 
 		internal static void Reset()
 		{
-			objects.Clear(); pending.Clear(); scripts.Clear(); routines.Clear(); destroyAt.Clear(); prefabs.Clear();
+			objects.Clear(); pending.Clear(); scripts.Clear(); routines.Clear(); destroyAt.Clear(); prefabs.Clear(); later.Clear();
 			time = fixedTime = realtime = 0; deltaTime = 0.02f; timeScale = 1; levelToLoad = null; loader = null;
 		}
 
@@ -156,6 +160,13 @@ namespace UnityEngine
 		{
 			frame++;
 			WakePending();
+			depth++;
+			foreach (Action answer in later.ToArray())
+			{
+				later.Remove(answer);
+				try { answer(); } catch (Exception ex) { Host.Log(ex); }
+			}
+			depth--;
 			realtime += dt;
 			time += dt * timeScale;
 			deltaTime = dt * timeScale;
