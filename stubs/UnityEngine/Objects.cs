@@ -77,7 +77,7 @@ namespace UnityEngine
 			// As a scene's scripts come from Unity's serializer: their serialized strings and arrays are empty, never null.
 			if (c is MonoBehaviour)
 				foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsNotSerialized && f.GetValue(c) == null)
+					if (World.Serialized(f) && f.GetValue(c) == null)
 						if (f.FieldType == typeof(string)) f.SetValue(c, ""); else if (f.FieldType.IsArray) f.SetValue(c, Array.CreateInstance(f.FieldType.GetElementType(), 0));
 			Attach(c);
 			return c;

@@ -296,9 +296,15 @@ namespace UnityEngine
 			for (Type t = from.GetType(); t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Transform); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
-					if (script && (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField), false)))) continue;
+					if (script && !Serialized(f)) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
+		}
+
+		// The fields of a script that Unity's serializer keeps.
+		internal static bool Serialized(FieldInfo f)
+		{
+			return (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && !f.IsDefined(typeof(NonSerializedAttribute), false);
 		}
 
 		static object Remap(object v, Dictionary<Object, Object> map)
