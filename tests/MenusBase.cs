@@ -26,11 +26,7 @@ public abstract class MenusBase : World
 	}
 
 	// Clicks where the main camera shows a world-placed button.
-	protected void Tap(GameObject go)
-	{
-		Vector3 p = Cam.camera.WorldToScreenPoint(go.transform.position);
-		Btn(p.x, Screen.height - p.y);
-	}
+	protected static void Tap(GameObject go) { Press(go.transform); Host.Frame(); }
 
 	protected static void Btn(float x, float y) { Host.Click(x, y); Host.Frame(); }
 	// The 3:1 buttons of 7% screen width in the bottom corners.

@@ -18,17 +18,11 @@ public class ShareTests : World
 	public void ShareButtonPostsToFacebookAndAddsLife()
 	{
 		GameObject social = Social(30);
-		TextMesh text = Add<TextMesh>(Make("Message"));
-		Add<StoreMessage>(text.gameObject);
-		Camera cam = Add<Camera>(Make("Camera", "MainCamera"));
-		GameObject b = Make("Share");
-		b.transform.position = new Vector3(0, 0, 10);
-		class_button c = Add<class_button>(b);
-		c.textureTag = new string[0]; c.objectTweenEnable = c.objectTweenDisable = new class_tween[0];
-		c.onClickPassingTag = ""; c.onClickMessage = "PostFacebook"; c.onClickMessageOjbect = social;
+		TextMesh text;
+		class_button c = MessageAndButton(out text);
+		c.onClickMessage = "PostFacebook"; c.onClickMessageOjbect = social;
 		Host.Frame();
-		Vector3 p = cam.WorldToScreenPoint(b.transform.position);
-		Host.Click(p.x, Screen.height - p.y);
+		Press(c);
 		Host.Run(1);
 		Assert.Equal(("50% LIFE ADDED", 80f), (text.text, PlayerPrefs.GetFloat("health")));
 	}

@@ -22,17 +22,11 @@ public class ShopTests : World
 	public void BuyButtonAsksTheStoreWhichAnswersUnpaid()
 	{
 		Store();
-		TextMesh text = Add<TextMesh>(Make("Message"));
-		Add<StoreMessage>(text.gameObject);
-		Camera cam = Add<Camera>(Make("Camera", "MainCamera"));
-		GameObject b = Make("Buy");
-		b.transform.position = new Vector3(0, 0, 10);
-		class_button c = Add<class_button>(b);
-		c.textureTag = new string[0]; c.objectTweenEnable = c.objectTweenDisable = new class_tween[0];
-		c.onClickPassingTag = ""; c.onClickTagStr = "buy"; c.onClickTagStrId = Gun;
+		TextMesh text;
+		class_button c = MessageAndButton(out text);
+		c.onClickTagStr = "buy"; c.onClickTagStrId = Gun;
 		Host.Frame();
-		Vector3 p = cam.WorldToScreenPoint(b.transform.position);
-		Host.Click(p.x, Screen.height - p.y);
+		Press(c);
 		Host.Run(2.5f);
 		Assert.Equal(Gun + " :" + EasyStoreKit.UnpaidReason, text.text);
 		Assert.Equal(("", 0f), (PlayerPrefs.GetString("buy"), PlayerPrefs.GetFloat(Gun)));

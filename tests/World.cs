@@ -36,6 +36,24 @@ public abstract class World : IDisposable
 
 	protected static T Add<T>(GameObject go) where T : Component { return go.AddComponent<T>(); }
 
+	// The shop's message text with its StoreMessage, the main camera and a class_button 10 units before it.
+	protected static class_button MessageAndButton(out TextMesh message)
+	{
+		message = Add<TextMesh>(Make("Message"));
+		Add<StoreMessage>(message.gameObject);
+		Add<Camera>(Make("Camera", "MainCamera"));
+		GameObject b = Make("Button");
+		b.transform.position = new Vector3(0, 0, 10);
+		return Add<class_button>(b);
+	}
+
+	// Clicks where the main camera shows the button, as a player would.
+	protected static void Press(Component button)
+	{
+		Vector3 p = GameObject.FindWithTag("MainCamera").camera.WorldToScreenPoint(button.transform.position);
+		Host.Click(p.x, Screen.height - p.y);
+	}
+
 	// Clicks the middle of a GUI rect and runs the frame that answers it.
 	protected static void Click(Rect r)
 	{
