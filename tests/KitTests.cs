@@ -17,13 +17,6 @@ public class KitTests : World
 		return b;
 	}
 
-	void Press(Vector3 at)
-	{
-		Vector3 s = cam.WorldToScreenPoint(at);
-		Host.Click(s.x, Screen.height - s.y);
-		Host.Frame();
-	}
-
 	static string Out(Action a)
 	{
 		TextWriter was = Console.Out, w = new StringWriter();
@@ -56,7 +49,7 @@ public class KitTests : World
 		Host.Run(1);
 		Assert.Equal(0, PlayerPrefs.GetFloat("menu"));
 		Assert.Equal(0, panel.transform.localScale.x);
-		Press(Vector3.zero);
+		Tap(Vector3.zero);
 		Assert.Equal(2, PlayerPrefs.GetFloat("menu"));
 		Assert.True(s.isPlaying);
 		Host.Run(0.4f);
@@ -76,11 +69,11 @@ public class KitTests : World
 		b.onClickPassingText = Add<TextMesh>(Make("Text"));
 		rank.onClickURL = "example.com"; rank.onClickFB = "42"; rank.gameCenter = true;
 		Host.Frame();
-		Press(Vector3.zero);
+		Tap(Vector3.zero);
 		Host.Run(1);
 		Assert.Equal("not enough points", b.onClickPassingText.text);
 		Assert.False(PlayerPrefs.GetFloat("menu") != 0 || PlayerPrefs.GetFloat("points") != 10 || Application.loadedLevelName != "");
-		string o = Out(() => Press(new Vector3(3, 0, 0)));
+		string o = Out(() => Tap(new Vector3(3, 0, 0)));
 		Assert.Contains("OpenURL http://example.com", o);
 		Assert.Contains("OpenURL fb://profile/42", o);
 		Assert.Equal("Ranking", Application.loadedLevelName);
@@ -90,7 +83,7 @@ public class KitTests : World
 	{
 		set(Button(Vector3.zero));
 		Host.Frame();
-		Press(Vector3.zero);
+		Tap(Vector3.zero);
 		Host.Run(0.2f);
 		return Application.loadedLevelName;
 	}
@@ -119,7 +112,7 @@ public class KitTests : World
 		b.onClickMessage = "Show"; b.onClickMessageOjbect = shown.gameObject; b.objectTweenDisable = new[] { hidden };
 		b.onClickTag4 = "k"; b.onClickTagId4 = 4; b.onClickTagStr = "name"; b.onClickTagStrId = "Bob";
 		Host.Run(1);
-		Press(Vector3.zero);
+		Tap(Vector3.zero);
 		Host.Run(1);
 		Near(1, shown.transform.localScale.x);
 		Assert.Equal(0, hidden.transform.localScale.x);

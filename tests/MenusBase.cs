@@ -26,7 +26,7 @@ public abstract class MenusBase : World
 	}
 
 	// Clicks where the main camera shows a world-placed button.
-	protected static void Tap(GameObject go) { Press(go.transform); Host.Frame(); }
+	protected static void Tap(GameObject go) { Tap(go.transform.position); }
 
 	protected static void Btn(float x, float y) { Host.Click(x, y); Host.Frame(); }
 	// The 3:1 buttons of 7% screen width in the bottom corners.

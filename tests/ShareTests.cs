@@ -22,7 +22,7 @@ public class ShareTests : World
 		class_button c = MessageAndButton(out text);
 		c.onClickMessage = "PostFacebook"; c.onClickMessageOjbect = social;
 		Host.Frame();
-		Press(c);
+		Tap(c.transform.position);
 		Host.Run(1);
 		Assert.Equal(("50% LIFE ADDED", 80f), (text.text, PlayerPrefs.GetFloat("health")));
 	}

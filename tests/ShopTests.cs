@@ -26,7 +26,7 @@ public class ShopTests : World
 		class_button c = MessageAndButton(out text);
 		c.onClickTagStr = "buy"; c.onClickTagStrId = Gun;
 		Host.Frame();
-		Press(c);
+		Tap(c.transform.position);
 		Host.Run(2.5f);
 		Assert.Equal(Gun + " :" + EasyStoreKit.UnpaidReason, text.text);
 		Assert.Equal(("", 0f), (PlayerPrefs.GetString("buy"), PlayerPrefs.GetFloat(Gun)));

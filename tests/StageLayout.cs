@@ -138,14 +138,6 @@ public abstract class StageLayout : World
 		for (int i = 0; i < n; i++) { Fire(0.02f); Host.Run(0.5f); }
 	}
 
-	// Clicks the GUI point over a world position, as the item buttons sit.
-	protected void Tap(Vector3 world)
-	{
-		Vector3 s = Cam.camera.WorldToScreenPoint(world);
-		Host.Click(s.x, Screen.height - s.y);
-		Host.Frame();
-	}
-
 	// The player walks by the offset.
 	protected void Walk(float x, float z) { P.GetComponent<CharacterController>().Move(new Vector3(x, 0, z)); Host.Frame(); }
 

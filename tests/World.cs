@@ -47,11 +47,12 @@ public abstract class World : IDisposable
 		return Add<class_button>(b);
 	}
 
-	// Clicks where the main camera shows the button, as a player would.
-	protected static void Press(Component button)
+	// Clicks where the main camera shows a world point, as a player would, and runs that frame.
+	protected static void Tap(Vector3 world)
 	{
-		Vector3 p = GameObject.FindWithTag("MainCamera").camera.WorldToScreenPoint(button.transform.position);
+		Vector3 p = GameObject.FindWithTag("MainCamera").camera.WorldToScreenPoint(world);
 		Host.Click(p.x, Screen.height - p.y);
+		Host.Frame();
 	}
 
 	// Clicks the middle of a GUI rect and runs the frame that answers it.
