@@ -189,6 +189,7 @@ namespace UnityEngine
 			Resume(w => w == null || (w is double && (double)w <= time + 1e-6) || (w is Coroutine && ((Coroutine)w).done)
 				|| !(w is YieldInstruction || w is double));
 			foreach (Animation a in Components<Animation>()) a.Advance(deltaTime);
+			Destroys();
 			GUI.Begin();
 			Each("OnGUI");
 			GUI.End();
@@ -205,10 +206,16 @@ namespace UnityEngine
 						if (c is T && !c.destroyed) yield return (T)c;
 		}
 
-		static void EndOfFrame()
+		// As in Unity, after the Update loop and before drawing, and again at the end of the frame.
+		static void Destroys()
 		{
 			foreach (var d in destroyAt.ToArray())
 				if (d.Value <= time + 1e-6) { destroyAt.Remove(d); DestroyNow(d.Key); }
+		}
+
+		static void EndOfFrame()
+		{
+			Destroys();
 			if (levelToLoad != null) { object level = levelToLoad; levelToLoad = null; Load(level); }
 		}
 
