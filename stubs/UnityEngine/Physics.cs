@@ -120,10 +120,8 @@ namespace UnityEngine
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity;
-		public float mass = 1;
-		public bool useGravity = true, isKinematic;
-		// As a force over one fixed step.
-		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force / mass * Time.fixedDeltaTime; }
+		// As a force on a body of mass 1 over one fixed step.
+		public void AddForceAtPosition(Vector3 force, Vector3 position) { velocity += force * Time.fixedDeltaTime; }
 		public void AddRelativeForce(float x, float y, float z) { AddForceAtPosition(transform.rotation * new Vector3(x, y, z), transform.position); }
 	}
 
@@ -178,8 +176,7 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody b in World.Components<Rigidbody>())
 			{
-				if (b.isKinematic) continue;
-				if (b.useGravity) b.velocity += Vector3.down * 9.81f * Time.fixedDeltaTime;
+				b.velocity += Vector3.down * 9.81f * Time.fixedDeltaTime;
 				Vector3 p = b.transform.position + b.velocity * Time.fixedDeltaTime;
 				if (p.y < 0) { p.y = 0; b.velocity = Vector3.zero; }
 				b.transform.position = p;
