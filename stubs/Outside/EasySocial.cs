@@ -21,29 +21,10 @@ public static class EasySocial
 	public static bool CanPostToSinaWeibo() { return true; }
 	public static bool CanPostToTencentWeibo() { return true; }
 
-	public static void PostToFacebook(string text, string imagePath, string url)
-	{
-		Post("Facebook", text, imagePath, url);
-		if (facebookPostEvent != null) facebookPostEvent(SocialResult.Success);
-	}
-
-	public static void PostToTwitter(string text, string imagePath, string url)
-	{
-		Post("Twitter", text, imagePath, url);
-		if (twitterPostEvent != null) twitterPostEvent(SocialResult.Success);
-	}
-
-	public static void PostToSinaWeibo(string text, string imagePath, string url)
-	{
-		Post("SinaWeibo", text, imagePath, url);
-		if (sinaWeiboPostEvent != null) sinaWeiboPostEvent(SocialResult.Success);
-	}
-
-	public static void PostToTencentWeibo(string text, string imagePath, string url)
-	{
-		Post("TencentWeibo", text, imagePath, url);
-		if (tencentWeiboPostEvent != null) tencentWeiboPostEvent(SocialResult.Success);
-	}
+	public static void PostToFacebook(string text, string imagePath, string url) { Post("Facebook", text, imagePath, url, facebookPostEvent); }
+	public static void PostToTwitter(string text, string imagePath, string url) { Post("Twitter", text, imagePath, url, twitterPostEvent); }
+	public static void PostToSinaWeibo(string text, string imagePath, string url) { Post("SinaWeibo", text, imagePath, url, sinaWeiboPostEvent); }
+	public static void PostToTencentWeibo(string text, string imagePath, string url) { Post("TencentWeibo", text, imagePath, url, tencentWeiboPostEvent); }
 
 	/// <summary>The full path of a screenshot saved under the given file name (relative to the working directory).</summary>
 	public static string CompletePathForScreenshot(string name)
@@ -51,8 +32,9 @@ public static class EasySocial
 		return Path.GetFullPath(name);
 	}
 
-	private static void Post(string network, string text, string imagePath, string url)
+	private static void Post(string network, string text, string imagePath, string url, Action<SocialResult> posted)
 	{
 		Console.WriteLine("EasySocial: post to " + network + ": text=\"" + text + "\" image=" + (imagePath ?? "none") + " url=" + (url ?? "none"));
+		if (posted != null) posted(SocialResult.Success);
 	}
 }

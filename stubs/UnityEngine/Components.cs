@@ -92,7 +92,7 @@ namespace UnityEngine
 		public AudioClip(float length) { this.length = length; }
 	}
 
-	public enum AudioRolloffMode { Logarithmic, Linear, Custom }
+	public enum AudioRolloffMode { Logarithmic, Linear }
 
 	public class AudioSource : Behaviour
 	{
@@ -127,8 +127,7 @@ namespace UnityEngine
 			}
 		}
 		// Makes the clip current; its time runs with deltaTime x speed.
-		public void CrossFade(string clip) { Play(clip); }
-		public bool Play(string clip) { current = clip; var s = this[clip]; return true; }
+		public void CrossFade(string clip) { current = clip; }
 		public bool IsPlaying(string clip) { return current == clip; }
 		public void Stop()
 		{

@@ -3,7 +3,7 @@
 // takes the click uses it up. Not Unity's code.
 namespace UnityEngine
 {
-	public enum ScaleMode { StretchToFill, ScaleAndCrop, ScaleToFit }
+	public enum ScaleMode { StretchToFill }
 
 	public class GUIStyle { }
 	public class GUISkin : Object { }

@@ -89,7 +89,7 @@ namespace UnityEngine
 			GameObject cam = GameObject.FindWithTag("MainCamera");
 			RaycastHit hit;
 			if (cam && cam.camera && Physics.Raycast(cam.camera.ScreenPointToRay(new Vector2(click.Value.x, Screen.height - click.Value.y)), out hit))
-				hit.collider.gameObject.SendMessage("OnMouseDown", null, SendMessageOptions.DontRequireReceiver);
+				hit.collider.gameObject.SendMessage("OnMouseDown");
 		}
 
 		internal static void NextFrame()

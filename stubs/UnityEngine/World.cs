@@ -99,12 +99,12 @@ namespace UnityEngine
 
 		// Calls a script's message by name; an IEnumerator result runs as a coroutine. As in Unity,
 		// an exception in a script is logged and the frame goes on.
-		internal static bool Call(MonoBehaviour mb, string name, object[] args = null, bool optionalArg = false)
+		internal static void Call(MonoBehaviour mb, string name, object[] args = null, bool optionalArg = false)
 		{
 			args = args ?? new object[0];
 			MethodInfo m = Method(mb.GetType(), name, args.Length);
 			if (m == null && optionalArg) { m = Method(mb.GetType(), name, 0); args = new object[0]; }
-			if (m == null) return false;
+			if (m == null) return;
 			depth++;
 			try
 			{
@@ -113,7 +113,6 @@ namespace UnityEngine
 			}
 			catch (TargetInvocationException ex) { Host.Log(ex.InnerException); }
 			finally { depth--; }
-			return true;
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -150,10 +149,10 @@ namespace UnityEngine
 				if (ready(co.wait) && (co.frame < frame || co.wait is YieldInstruction || co.wait is double)) Step(co);
 		}
 
-		static void Each(string message, bool startedOnly = true)
+		static void Each(string message)
 		{
 			foreach (MonoBehaviour mb in scripts.ToArray())
-				if (Live(mb) && mb.enabled && (mb.started || !startedOnly)) Call(mb, message);
+				if (Live(mb) && mb.enabled && mb.started) Call(mb, message);
 		}
 
 		internal static void Frame(float dt)
@@ -186,7 +185,7 @@ namespace UnityEngine
 			time = now;
 			deltaTime = dt * timeScale;
 			Each("Update");
-			Resume(w => w == null || (w is double && (double)w <= time + 1e-6) || (w is Coroutine && ((Coroutine)w).done)
+			Resume(w => (w is double && (double)w <= time + 1e-6) || (w is Coroutine && ((Coroutine)w).done)
 				|| !(w is YieldInstruction || w is double));
 			foreach (Animation a in Components<Animation>()) a.Advance(deltaTime);
 			Destroys();
@@ -264,7 +263,6 @@ namespace UnityEngine
 			var map = new Dictionary<Object, Object>();
 			GameObject copy = CloneTree(src.transform, null, map).gameObject;
 			copy.name = src.name + "(Clone)";
-			copy.asset = false;
 			if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation.Value; }
 			foreach (var pair in map)
 				if (pair.Key is Component) CopyFields(pair.Key, pair.Value, map);
@@ -280,10 +278,10 @@ namespace UnityEngine
 			GameObject go = new GameObject(src.name) { tag = src.tag, activeSelf = src.activeSelf };
 			map[src] = go;
 			map[t] = go.transform;
+			go.transform.parent = parent;
 			go.transform.localPosition = t.localPosition;
 			go.transform.localRotation = t.localRotation;
 			go.transform.localScale = t.localScale;
-			if (parent != null) { go.transform.parent = parent; go.transform.localPosition = t.localPosition; go.transform.localRotation = t.localRotation; }
 			foreach (Component c in src.components)
 				if (!(c is Transform) && !c.destroyed)
 				{
@@ -370,14 +368,14 @@ namespace UnityEngine
 			return go;
 		}
 
-		public static void Reset(int width = 1024, int height = 768)
+		public static void Reset()
 		{
 			World.Reset();
 			PlayerPrefs.DeleteAll();
 			Input.Reset();
 			GUI.Reset();
 			Random.seed = 0;
-			Screen.width = width; Screen.height = height;
+			Screen.width = 1024; Screen.height = 768;
 			AudioListener.pause = false; AudioListener.volume = 1;
 			Application.Reset();
 			Physics.Reset();
