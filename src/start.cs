@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Title screen: a full-screen invisible button loads the scene named "Mission".
+/// Title screen: a full-screen invisible button begins a new game and loads the scene named "Mission".
 /// </summary>
 public class start : MonoBehaviour {
 	public GUIStyle myStyle;
@@ -17,6 +17,6 @@ public class start : MonoBehaviour {
 	
 	public virtual void OnGUI () {
 		//change the sceen
-		if(GUI.Button (new Rect (0, 0, Screen.width, Screen.height), "", myStyle)) Application.LoadLevel("Mission");
+		if(GUI.Button (new Rect (0, 0, Screen.width, Screen.height), "", myStyle)) { class_handler.Reset(); Application.LoadLevel("Mission"); }
 	}
 }

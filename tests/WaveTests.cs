@@ -63,6 +63,23 @@ public class WaveTests : World
 	}
 
 	[Fact]
+	public void TheTitleBeginsANewGame()
+	{
+		class_handler.wave = 2; class_handler.zombieKilled = 20; class_handler.headShot = 4;
+		class_handler.bulletUsed = 21; class_handler.health = 30; class_handler.waveCount = 12;
+		PlayerPrefs.SetFloat("zombieCount", 20);
+		Host.LevelNames[3] = "Mission";
+		Host.SetSceneLoader((i, n) => { if (n == "Mission") Action(); });
+		Add<start>(Make("Title"));
+		Click(new Rect(0, 0, Screen.width, Screen.height));
+		Assert.Equal(new[] { 0f, 0, 0, 0, 0, 0 }, new[] { class_handler.wave, class_handler.zombieKilled, class_handler.headShot,
+			class_handler.bulletUsed, class_handler.health, class_handler.waveCount });
+		Host.Run(0.5f);
+		Assert.Equal(("Mission", "1", "0"), (Application.loadedLevelName, Text(wave, "no").text, GameObject.FindWithTag("zombieCount").guiText.text));
+		Assert.Equal(new[] { 0.7f, 1.4f }, new[] { class_handler.zombieSpeed, class_handler.dogSpeed });
+	}
+
+	[Fact]
 	public void SpeedsStopAtTheirClamps()
 	{
 		class_handler.wave = 11;
