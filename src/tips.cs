@@ -8,8 +8,8 @@ public class tips : MonoBehaviour
 	public tips () {}
 
 	IEnumerator Start () {
-	    // Starts at a whole number from 0 to 10, so the equality checks below can match.
-	    float point = Mathf.Round(UnityEngine.Random.value * 10);
+	    // Starts at a whole number from 0 to 8, one of the tips below, so their equality checks can match.
+	    float point = Mathf.Round(UnityEngine.Random.value * 8);
 		while(true)
 		{
 			if(point==0) GetComponent<TextMesh>().text = "Tips : Don't kill but save them";

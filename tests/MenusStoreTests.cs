@@ -161,4 +161,14 @@ public class MenusStoreTests : MenusBase
 		Host.Run(1);
 		Assert.Equal(2, Level);
 	}
+
+	[Fact]
+	public void ATipShowsFromTheFirstFrameWhateverTheFirstDraw()
+	{
+		Random.seed = 6; // its first draw rounded to 9 of 0 to 10
+		GameObject tip = C(null, "Tips", TM);
+		Add<tips>(tip);
+		Host.Frame();
+		Assert.StartsWith("Tips : ", Txt(tip));
+	}
 }
