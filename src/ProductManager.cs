@@ -17,7 +17,7 @@ public class ProductManager : MonoBehaviour
 			{
 				// A nonzero value under the item key means it is already owned.
 				if(PlayerPrefs.GetFloat(PlayerPrefs.GetString("use")) != 0) JSSceneManager.message = "Item have been purchased. No transaction";
-				else if(PlayerPrefs.GetFloat("point") > PlayerPrefs.GetFloat("use_point"))
+				else if(PlayerPrefs.GetFloat("point") >= PlayerPrefs.GetFloat("use_point"))
 				{
 					if(PlayerPrefs.GetString("use") == "com.AlroNo.Survivor.Heart")
 					{

@@ -85,6 +85,8 @@ public class ShopTests : World
 		Assert.Equal((1f, 50f, false, true), (PlayerPrefs.GetFloat(Gun), PlayerPrefs.GetFloat("point"), (bool)gun, (bool)knife));
 		Assert.Equal("Item have been purchased. No transaction", Ask("use", Gun, 0.5f));
 		Assert.Equal(("Purchase failed, not enough point", 0f), (Ask("use", "knife", 0.5f), PlayerPrefs.GetFloat("knife")));
+		PlayerPrefs.SetFloat("point", 90); PlayerPrefs.SetFloat("use_point", 90);
+		Assert.Equal(("Purchase success, points deducted", 1f, 0f), (Ask("use", "knife", 0.5f), PlayerPrefs.GetFloat("knife"), PlayerPrefs.GetFloat("point")));
 	}
 
 	[Fact]
