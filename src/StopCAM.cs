@@ -7,6 +7,12 @@ public class StopCAM : MonoBehaviour {
 	
 	public Animation camAnim;
 	
+	public virtual bool OnMouseDown (){
+		myCheck = !myCheck;
+		camAnim.enabled = myCheck;
+		return myCheck;
+	}
+	
 	public virtual void Main (){
 	}
 }

@@ -137,6 +137,25 @@ public class SceneryTests : World
 	}
 
 	[Fact]
+	public void StopCamClicksStopAndRestartTheCameraAnimation()
+	{
+		Camera c = Add<Camera>(Make("Camera", "MainCamera"));
+		c.transform.position = new Vector3(0, 0, -10);
+		Animation anim = Add<Animation>(c.gameObject);
+		anim.CrossFade("fly");
+		StopCAM stop = Put<StopCAM>(Vector3.zero);
+		Add<BoxCollider>(stop.gameObject);
+		stop.camAnim = anim;
+		Tap(Vector3.zero);
+		float t = anim["fly"].time;
+		Host.Run(1);
+		Assert.Equal((false, t), (stop.myCheck, anim["fly"].time));
+		Tap(Vector3.zero);
+		Host.Run(1);
+		Assert.True(stop.myCheck && anim["fly"].time > t);
+	}
+
+	[Fact]
 	public void FlashFadesAndTheLaserPatrolsBetweenItsPositions()
 	{
 		flash f = Put<flash>(Vector3.zero);
