@@ -5,9 +5,10 @@ public class MenusCreditTests : MenusBase
 {
 	GameObject Root, Pack;
 
-	// The credit pack screen with one pack of 500 sold under the key "pack1".
+	// The credit pack screen with one pack of 500 sold under the key "pack1" by the native store.
 	void Layout()
 	{
+		NativeStore.Sell("pack1");
 		Scene();
 		Root = Make("Purchase");
 		C(Root, "credit", TM);
@@ -30,15 +31,13 @@ public class MenusCreditTests : MenusBase
 		Layout();
 		Assert.Equal(10, F("ammo"));
 		Assert.Equal("$20", Txt(Root, "credit"));
+		NativeStore.MarkPaid("pack1");
 		Tap(Pack);
-		Host.Frame();
+		Right();
 		Assert.Equal(1, F("pack1"));
 		Assert.True(Buying());
-		Right();
 		Host.Run(1.1f);
 		Assert.Equal(0, Level);
-		PlayerPrefs.SetFloat("pack1", 3);
-		Host.Frame();
 		Assert.Equal(520, F("credit"));
 		Assert.False(Buying());
 		Right();
@@ -47,14 +46,12 @@ public class MenusCreditTests : MenusBase
 	}
 
 	[Fact]
-	public void TheUnpaidStoreAddsNothingAndCancelFreesTheScreen()
+	public void TheUnpaidStoreAnswersCancelWhichFreesTheScreenAndAddsNothing()
 	{
 		Layout();
 		Tap(Pack);
-		Host.Run(10);
+		Host.Frame();
 		Assert.True(Buying());
-		Assert.Equal(20, F("credit"));
-		PlayerPrefs.SetFloat("pack1", -1);
 		Host.Frame();
 		Assert.False(Pack.transform.Find("load").renderer.enabled);
 		Assert.Equal(0, F("buying") + F("pack1"));
