@@ -46,6 +46,7 @@ public class class_button : MonoBehaviour
     private Vector3 screenPosP1;
     private Vector3 screenPosP2;
     private GameObject gc;
+    private bool offsetDone;
     public float myTime;
     /// <summary>
     /// Snaps the button flush to a screen edge in world units: each flag first puts the centre on
@@ -94,18 +95,19 @@ _dyn_vec3 = transform.localPosition;
 _dyn_vec3.y = res;
 transform.localPosition = _dyn_vec3;
 }
-if(offset.x != 0){
+if(offset.x != 0 && (positionLeft || positionRight || !offsetDone)){
 res = transform.localPosition.x + offset.x;
 _dyn_vec3 = transform.localPosition;
 _dyn_vec3.x = res;
 transform.localPosition = _dyn_vec3;
 }
-if(offset.y != 0){
+if(offset.y != 0 && (positionBottom || positionTop || !offsetDone)){
 res = transform.localPosition.y + offset.y;
 _dyn_vec3 = transform.localPosition;
 _dyn_vec3.y = res;
 transform.localPosition = _dyn_vec3;
-}   }
+}
+offsetDone = true;   }
     /// <summary>
     /// Waits one frame so the camera and other objects exist before the listener starts; then
     /// rechecks the saved values every second and shows the texture whose id matches.

@@ -33,6 +33,8 @@ public class class_tween : MonoBehaviour {
 		if(exitZoomIn) exitZoomInAct = 1;
 		if(enterShow) enterShowAct = 1;
 		if(exitHide) exitHideAct = 1;
+		startTime = 0;
+		endTime = 0;
 	}
 	
 	public void Show(){
@@ -118,14 +120,13 @@ public class class_tween : MonoBehaviour {
 		}
 		if(exitZoomOutAct == 2){
 			transform.localScale = Vector3.Lerp(Vector3.Scale(oriScale, new Vector3(1.2f, 1.2f, 1.2f)), Vector3.zero, (Time.time-endTime) * speed);
-			// Compared with 1 rather than oriScale.x, so repeat only restarts once the scale drops
-			// to 1 or lower.
-			if(transform.localScale.x <= 1 && repeat){
+			// Repeat restarts once the scale is back down to the original.
+			if(transform.localScale.x <= oriScale.x && repeat){
 				Reset();
 			}
 		}
 		if(exitZoomInAct == 1){
-			transform.localScale = Vector3.Lerp(oriScale, Vector3.Scale(oriScale, new Vector3(1.2f, 1.2f, 1.2f)), (Time.time-startTime) * speed);
+			transform.localScale = Vector3.Lerp(oriScale, Vector3.Scale(oriScale, new Vector3(1.2f, 1.2f, 1.2f)), (Time.time-endTime) * speed);
 			if(transform.localScale.x >= oriScale.x * 1.15f){
 				exitZoomInAct = 2; 
 				startTime = Time.time;
@@ -137,6 +138,7 @@ public class class_tween : MonoBehaviour {
 			if(transform.localScale.x <= oriScale.x+0.05f){
 				life = -1;
 				exitZoomInAct = 1;
+				endTime = 0;
 			}
 		}
 		if(exitHideAct == 1){

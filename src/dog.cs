@@ -60,6 +60,7 @@ public class dog : MonoBehaviour
 		bool qe = true;
         if(controller.isGrounded && health>0)
         {
+            moveDirection = Vector3.zero;
             float dist = Vector3.Distance(gp.transform.position, transform.position);
             if(angry==true)
             {

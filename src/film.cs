@@ -25,7 +25,7 @@ public class film : MonoBehaviour
 	/// Drag moves this object horizontally by 1 unit per 100 pixels of touch travel from where the
 	/// touch began.
 	/// </summary>
-	void FixedUpdate()
+	void Update()
 	{
 		foreach (Touch touch in Input.touches)
 		{

@@ -131,12 +131,15 @@ public class KitTests : World
 		class_button l = Button(Vector3.zero, p.transform), r = Button(Vector3.zero, p.transform);
 		l.positionLeft = l.positionBottom = true; l.offset = new Vector2(0.5f, 0.5f);
 		r.positionRight = r.positionTop = true; r.offset = new Vector2(-0.5f, -0.5f);
+		class_button o = Button(Vector3.zero, p.transform);
+		o.offset = new Vector2(0.5f, 0.5f);
 		float w = 5 * 4 / 3f;
 		for (int i = 0; i < 2; i++)
 		{
 			Host.Run(1.5f);
 			Near(1 - w, l.transform.localPosition.x); Near(-4, l.transform.localPosition.y);
 			Near(w - 1, r.transform.localPosition.x); Near(4, r.transform.localPosition.y);
+			Near(-1, o.transform.localPosition.x); Near(0, o.transform.localPosition.y);
 		}
 	}
 
@@ -207,6 +210,27 @@ public class KitTests : World
 		Near(1, (t.transform.rotation * Vector3.up).y);
 		Host.Run(1.4f);
 		Assert.Equal(0, t.transform.localScale.x);
+		t.Show();
+		Host.Run(0.3f);
+		Assert.InRange(t.transform.localScale.x, 0.3f, 0.9f);
+	}
+
+	[Fact]
+	public void RepeatedExitZoomOutPulsesFromItsOwnScale()
+	{
+		class_tween p = Add<class_tween>(Make("Pulse"));
+		p.transform.localScale = Vector3.one * 0.5f;
+		p.enable = p.repeat = true; p.life = 1;
+		int fall = 0, most = 0;
+		float was = 0;
+		for (int i = 0; i < 50; i++)
+		{
+			Host.Frame();
+			fall = p.transform.localScale.x < was ? fall + 1 : 0;
+			most = Math.Max(most, fall);
+			was = p.transform.localScale.x;
+		}
+		Assert.True(most > 2);
 	}
 
 	[Fact]
@@ -227,6 +251,12 @@ public class KitTests : World
 		Near(1, on.transform.localScale.x);
 		Assert.Equal(0, off.transform.localScale.x);
 		Assert.Equal(0, hide.transform.localScale.x);
+		Near(1, bounce.transform.localScale.x);
+		Assert.Equal(-1, bounce.life);
+		bounce.life = 0;
+		Host.Run(0.3f);
+		Assert.InRange(bounce.transform.localScale.x, 1.05f, 1.15f);
+		Host.Run(1);
 		Near(1, bounce.transform.localScale.x);
 		Assert.Equal(-1, bounce.life);
 	}

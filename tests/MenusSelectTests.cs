@@ -65,6 +65,11 @@ public class MenusSelectTests : MenusBase
 		Assert.Equal(0.5f, Film.transform.position.x);
 		Drag(500, 450);
 		Assert.Equal(0, Film.transform.position.x, 4);
+		Time.timeScale = 0.5f; // frames come faster than physics steps: a step every other frame
+		Drag(700, 600);
+		Drag(700, 600);
+		Assert.Equal(-2, Film.transform.position.x, 4);
+		Time.timeScale = 1;
 		Tap(S[0]);
 		Host.Run(1.1f);
 		Assert.Equal(0, Level);

@@ -182,7 +182,7 @@ public class StageJobTests : StageLayout
 	public void EADogChasesBitesAndDies()
 	{
 		class_handler.dogSpeed = 3;
-		dog d = Dog(0, 10);
+		dog d = Dog(0, 10), calm = Dog(20, 20);
 		d.angry = true;
 		Host.Frame();
 		Host.Run(1);
@@ -194,6 +194,7 @@ public class StageJobTests : StageLayout
 		Assert.Equal(1, PlayerPrefs.GetFloat("zombieCount"));
 		Host.Run(5.5f);
 		Assert.False(d);
+		Assert.Equal(new Vector3(20, 0, 20), calm.transform.position);
 	}
 
 	[Fact]
