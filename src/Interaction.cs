@@ -95,7 +95,7 @@ public class Interaction : MonoBehaviour
 					((player)this.GetComponent(typeof(player))).tRotV = TouchB1.y - TouchB2.y;
 				}
 				
-				if(myTouch.phase == TouchPhase.Ended || myTouch.phase == TouchPhase.Canceled) id2 = -100;
+				if(id2 == myTouch.fingerId && (myTouch.phase == TouchPhase.Ended || myTouch.phase == TouchPhase.Canceled)) id2 = -100;
 			}
 			else
 			{

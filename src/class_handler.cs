@@ -23,6 +23,7 @@ public class class_handler : MonoBehaviour
 Application.targetFrameRate = 60;
         if(created == true){
         Destroy(gameObject);
+        return;
         }
         created = true;
         DontDestroyOnLoad(transform.gameObject);

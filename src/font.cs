@@ -16,7 +16,7 @@ public class font : MonoBehaviour
 	{
 		guiText.fontSize = (int)((dinamicSize*(Screen.width+Screen.height))/100);
 		if (dinamicSize > percent)
-			dinamicSize -= 0.3f;
+			dinamicSize = Mathf.Max(dinamicSize - 0.3f, percent);
 
 	}
 
