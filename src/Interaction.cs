@@ -28,13 +28,12 @@ public class Interaction : MonoBehaviour
 	
 	public virtual void OnGUI ()
 	{
-		var tex = 10;
-		var isli = true;
-		var size = (Screen.width * tex/100);
-		if(isTouch == isli) GUI.DrawTexture(new Rect(Touch2.x - (size / 2), Touch2.y - (size / 2), size, size), texTouch2, ScaleMode.StretchToFill, true, 0);
+		var sizePercent = 10;
+		var size = (Screen.width * sizePercent/100);
+		if(isTouch == true) GUI.DrawTexture(new Rect(Touch2.x - (size / 2), Touch2.y - (size / 2), size, size), texTouch2, ScaleMode.StretchToFill, true, 0);
 		
-		tex = 20;
-		size = (Screen.width * tex/100);
+		sizePercent = 20;
+		size = (Screen.width * sizePercent/100);
 		GUI.DrawTexture(new Rect((Screen.width * 0.15f) - (size / 2), (Screen.height * 0.6f) - (size / 2), size, size), texTouch1, ScaleMode.StretchToFill, true, 0);
 	}
 	
@@ -50,14 +49,6 @@ public class Interaction : MonoBehaviour
 		((player)this.GetComponent(typeof(player))).tRotH = 0;
 		((player)this.GetComponent(typeof(player))).tRotV = 0;
 
-		Vector3 M1;
-		Vector3 M2;
-		
-		float diffX;
-		float diffY;
-		
-		float forsize;
-		
 		isTouch = false;
 		shoot = false;
 		shootOnce = false;
@@ -74,7 +65,6 @@ public class Interaction : MonoBehaviour
 			// Touches are ignored while paused.
 			if(Time.timeScale <= 0) continue;
 
-			forsize = (Screen.width * 15/100);
 			if(ButtonTouch(myTouch.position, Screen.width * 0.5f, 0, Screen.width * 0.5f, Screen.height) == false)
 			{
 				if(myTouch.phase == TouchPhase.Began)
@@ -88,7 +78,6 @@ public class Interaction : MonoBehaviour
 				TouchB2 = myTouch.position;
 				TouchB2.y = Screen.height - TouchB2.y;
 				
-				forsize = (Screen.width * 20/100);
 				if(id2 == myTouch.fingerId)
 				{
 					((player)this.GetComponent(typeof(player))).tRotH = TouchB2.x - TouchB1.x;

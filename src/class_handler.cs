@@ -53,8 +53,7 @@ GameKitJNABinding.reportScore((int)score, "YOUR_LEADERBOARD_ID");
     /// Kills are counted per calendar month under a key such as "killed_5_2024".
     /// </summary>
     public static void  saveKilled(){
-float killed;
-        killed = PlayerPrefs.GetFloat("killed_" + System.DateTime.Now.Month.ToString() + "_" + System.DateTime.Now.Year.ToString());
+float killed = PlayerPrefs.GetFloat("killed_" + System.DateTime.Now.Month.ToString() + "_" + System.DateTime.Now.Year.ToString());
         killed += 1;
         PlayerPrefs.SetFloat("killed_" + System.DateTime.Now.Month.ToString() + "_" + System.DateTime.Now.Year.ToString(), killed);
     }

@@ -9,8 +9,7 @@ public class finish : MonoBehaviour {
 
 	void Update()
 	{
-		Transform Msg;
-		Msg = transform.Find("Msg");
+		Transform Msg = transform.Find("Msg");
 		
 		if (transform.parent.GetComponent<game>().zombieNum <= 0)
 			((TextMesh)Msg.GetComponent(typeof(TextMesh))).text = "FINISH";

@@ -47,8 +47,7 @@ public class info : MonoBehaviour {
 	
 	public virtual IEnumerator  onPlane (){
 		planeOn=true;
-		Color col = new Color();
-		col = myPlane.renderer.material.color;
+		Color col = myPlane.renderer.material.color;
 		// Fades the backing plane up to 0.3 alpha in 0.01 steps per physics tick.
 		while(col.a< 0.3f){
 			col.a+=0.01f;
@@ -59,8 +58,7 @@ public class info : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator  offPlane (){
-		Color col = new Color();
-		col = myPlane.renderer.material.color;
+		Color col = myPlane.renderer.material.color;
 		col.r=1;
 		col.g=1;
 		col.b=1;

@@ -15,18 +15,17 @@ public class life : MonoBehaviour {
     
         while (true)
         {
-	            float a = 0; 
 	            // Width is health clamped to 0–100 as a share of the full scale, e.g. 50 health
 	            // with scale 2 gives 1.
-	            float f = a = Mathf.Clamp((float)class_handler.health, (float)0, (float)100) / 100 * scale.x;
-	            Vector3 pos = transform.localScale;
-	            pos.x = f;
-	            transform.localScale = pos;	
+	            float width = Mathf.Clamp(class_handler.health, 0, 100) / 100 * scale.x;
+	            Vector3 barScale = transform.localScale;
+	            barScale.x = width;
+	            transform.localScale = barScale;	
 	            // Shifts the bar so its left edge stays fixed while it shrinks.
-	            float f2 = position.x - (scale.x / 2) + transform.localScale.x / 2;
-	            Vector3 pos2 = transform.localPosition;
-	            pos2.x = f2;
-	            transform.localPosition = pos2;
+	            float posX = position.x - (scale.x / 2) + transform.localScale.x / 2;
+	            Vector3 barPos = transform.localPosition;
+	            barPos.x = posX;
+	            transform.localPosition = barPos;
 		yield return new WaitForSeconds (0.5f);
 		}
 	}

@@ -79,14 +79,14 @@ public class mouse : MonoBehaviour {
     /// </summary>
     public IEnumerator Hit()
   {
-  bool starb=true;
+  bool onOff=true;
 float count=0;
 Transform skin=transform.Find("objRat1");
  animation.enabled=false;
   while (count<10)
   {
     animation.enabled=false;
-    if(skin.renderer.enabled==starb)
+    if(skin.renderer.enabled==onOff)
     skin.renderer.enabled=false;
     else
     skin.renderer.enabled=true;

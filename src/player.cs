@@ -88,17 +88,14 @@ public class player : MonoBehaviour
 
 	public virtual void AreaDamageEnemies(Vector3 location, float radius)
 	{
-		Collider[] array = Physics.OverlapSphere(location, radius);
-		Collider[] array2 = array;
+		Collider[] hitColliders = Physics.OverlapSphere(location, radius);
 		int i = 0;
-		Collider[] array3 = array2;
-		int length = array3.Length;
+		int length = hitColliders.Length;
 		for (; i < length; i++)
 		{
-			Collider collider = array2[i];
-			if (array2[i].gameObject.tag == "zombie")
+			if (hitColliders[i].gameObject.tag == "zombie")
 			{
-				array2[i].gameObject.SetActive(true);
+				hitColliders[i].gameObject.SetActive(true);
 			}
 		}
 	}
@@ -158,10 +155,9 @@ public class player : MonoBehaviour
 		{
 			if (!(myTransform.eulerAngles.x <= 200))
 			{
-				int num = 335;
 				Vector3 eulerAngles = myTransform.eulerAngles;
-				float x = (eulerAngles.x = num);
-				Vector3 euler = (myTransform.eulerAngles = eulerAngles);
+				eulerAngles.x = 335;
+				myTransform.eulerAngles = eulerAngles;
 			}
 		}
 		if (myTransform.eulerAngles.x <= 35)
@@ -171,16 +167,14 @@ public class player : MonoBehaviour
 		{
 			if (!(myTransform.eulerAngles.x >= 180))
 			{
-				int num2 = 35;
-				Vector3 eulerAngles2 = myTransform.eulerAngles;
-				float x2 = (eulerAngles2.x = num2);
-				Vector3 euler2 = (myTransform.eulerAngles = eulerAngles2);
+				Vector3 eulerAngles = myTransform.eulerAngles;
+				eulerAngles.x = 35;
+				myTransform.eulerAngles = eulerAngles;
 			}
 		}
-		int num3 = 0;
-		Vector3 eulerAngles3 = myTransform.eulerAngles;
-		float z = (eulerAngles3.z = num3);
-		Vector3 euler3 = (myTransform.eulerAngles = eulerAngles3);
+		Vector3 levelAngles = myTransform.eulerAngles;
+		levelAngles.z = 0;
+		myTransform.eulerAngles = levelAngles;
 	}
 
 	public virtual IEnumerator AnimateHand()
@@ -192,18 +186,17 @@ public class player : MonoBehaviour
 
 	public virtual void OnControllerColliderHit(ControllerColliderHit hit)
 	{
-		float num = 0;
-		num = 2 + 8 * PlayerPrefs.GetFloat("energy") / 100;
+		float force = 2 + 8 * PlayerPrefs.GetFloat("energy") / 100;
 		if (hit.gameObject.tag != "stage" && (bool)hit.gameObject.rigidbody)
 		{
-			hit.gameObject.rigidbody.AddForceAtPosition(new Vector3(num, num, num), this.transform.position);
+			hit.gameObject.rigidbody.AddForceAtPosition(new Vector3(force, force, force), this.transform.position);
 		}
 	}
 
 	public virtual IEnumerator blinkBlink()
 	{
 		bool onOff = true;
-		float count = default(float);
+		float count = 0;
 		Transform skin0 = this.transform.Find("m4a1/Object01");
 		Transform skin1 = this.transform.Find("m4a1/Plane01");
 		Transform skin2 = this.transform.Find("m4a1/Plane02");

@@ -10,7 +10,7 @@ public class postGameCenter : MonoBehaviour
 
 	public virtual void Start()
 	{
-		float tot = default(float);
+		float tot = 0;
 		for (int i = 0; i < Extensions.get_length(tagId); i++)
 		{
 			tot += PlayerPrefs.GetFloat(tagId[i]);

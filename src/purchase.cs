@@ -41,9 +41,9 @@ public class purchase : MonoBehaviour
 	{
 		if (!loading && PlayerPrefs.GetFloat("buying") == 0)
 		{
-			int num = Screen.width * 7 / 100;
-			GUI.DrawTexture(new Rect(Screen.width - num * 3, Screen.height - num, num * 3, num), texButtBack, ScaleMode.StretchToFill, true, 10f);
-			if (GUI.Button(new Rect(Screen.width - num * 3, Screen.height - num, num * 3, num), string.Empty, myStyle))
+			int btnsize = Screen.width * 7 / 100;
+			GUI.DrawTexture(new Rect(Screen.width - btnsize * 3, Screen.height - btnsize, btnsize * 3, btnsize), texButtBack, ScaleMode.StretchToFill, true, 10f);
+			if (GUI.Button(new Rect(Screen.width - btnsize * 3, Screen.height - btnsize, btnsize * 3, btnsize), string.Empty, myStyle))
 			{
 				StartCoroutine_Auto(gotoLevel(5));
 			}

@@ -12,7 +12,7 @@ public class rankingSelection : MonoBehaviour
 
 	public virtual IEnumerator Start()
 	{
-		float tot = default(float);
+		float tot = 0;
 		for (int i = 0; i < Extensions.get_length(tagId); i++)
 		{
 			tot += PlayerPrefs.GetFloat(tagId[i]);
@@ -21,7 +21,7 @@ public class rankingSelection : MonoBehaviour
 		{
 			Destroy(gameObject);
 		}
-		float count = default(float);
+		float count = 0;
 		while (count < 20)
 		{
 			count += 1;

@@ -82,53 +82,52 @@ public class report : MonoBehaviour
 		{
 			return;
 		}
-		float num = default(float);
-		num = Mathf.FloorToInt(class_handler.bulletHit / (class_handler.bulletUsed + 0.1f) * 100) * 60 / 100 + 0 * class_handler.health;
+		float rating = Mathf.FloorToInt(class_handler.bulletHit / (class_handler.bulletUsed + 0.1f) * 100) * 60 / 100 + 0 * class_handler.health;
 		if (success)
 		{
-			num += 30;
+			rating += 30;
 		}
-		if (!(num < 0))
+		if (!(rating < 0))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "F";
 		}
-		if (!(num < 30))
+		if (!(rating < 30))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "D";
 		}
-		if (!(num < 50))
+		if (!(rating < 50))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "C";
 		}
-		if (!(num < 60))
+		if (!(rating < 60))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "B-";
 		}
-		if (!(num < 65))
+		if (!(rating < 65))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "B";
 		}
-		if (!(num < 70))
+		if (!(rating < 70))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "B+";
 		}
-		if (!(num < 75))
+		if (!(rating < 75))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "A-";
 		}
-		if (!(num < 80))
+		if (!(rating < 80))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "A";
 		}
-		if (!(num < 85))
+		if (!(rating < 85))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).text = "A+";
 		}
-		if (!(num >= 50))
+		if (!(rating >= 50))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).color = new Color(0.5f, 0, 0, 1);
 		}
-		if (!(num < 50))
+		if (!(rating < 50))
 		{
 			((TextMesh)GetComponent(typeof(TextMesh))).color = new Color(0, 0.5f, 0, 1);
 		}

@@ -26,8 +26,7 @@ public class result : MonoBehaviour
 			AudioListener.pause = true;
 			AudioListener.volume = 0;
 		}
-		float win = default(float);
-		win = PlayerPrefs.GetFloat("win");
+		float win = PlayerPrefs.GetFloat("win");
 		if (win == 0)
 		{
 			Trophy = this.transform.Find("Trophy");
@@ -44,14 +43,14 @@ public class result : MonoBehaviour
 	{
 		if (!loading)
 		{
-			int num = Screen.width * 7 / 100;
-			GUI.DrawTexture(new Rect(Screen.width - num * 3, Screen.height - num, num * 3, num), texButtNext, ScaleMode.StretchToFill, true, 10f);
-			if (GUI.Button(new Rect(Screen.width - num * 3, Screen.height - num, num * 3, num), string.Empty, myStyle))
+			int btnsize = Screen.width * 7 / 100;
+			GUI.DrawTexture(new Rect(Screen.width - btnsize * 3, Screen.height - btnsize, btnsize * 3, btnsize), texButtNext, ScaleMode.StretchToFill, true, 10f);
+			if (GUI.Button(new Rect(Screen.width - btnsize * 3, Screen.height - btnsize, btnsize * 3, btnsize), string.Empty, myStyle))
 			{
 				StartCoroutine_Auto(gotoLevel(2));
 			}
-			GUI.DrawTexture(new Rect(0, Screen.height - num, num * 3, num), texButtMain, ScaleMode.StretchToFill, true, 10f);
-			if (GUI.Button(new Rect(0, Screen.height - num, num * 3, num), string.Empty, myStyle))
+			GUI.DrawTexture(new Rect(0, Screen.height - btnsize, btnsize * 3, btnsize), texButtMain, ScaleMode.StretchToFill, true, 10f);
+			if (GUI.Button(new Rect(0, Screen.height - btnsize, btnsize * 3, btnsize), string.Empty, myStyle))
 			{
 				StartCoroutine_Auto(gotoLevel(1));
 			}

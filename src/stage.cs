@@ -25,9 +25,8 @@ public class stage : MonoBehaviour {
 		Transform star4=transform.Find("Star4");
 		Transform star5=transform.Find("Star5");
 
-		float hit=0f;
 		// Key is built from ns, e.g. ns 2 reads "stage2star".
-		hit=PlayerPrefs.GetFloat("stage"+ns+"star");
+		float hit=PlayerPrefs.GetFloat("stage"+ns+"star");
 		if(hit>0.0f) star1.renderer.material.mainTexture=starON;
 		if(hit>1.0f) star2.renderer.material.mainTexture=starON;
 		if(hit>2.0f) star3.renderer.material.mainTexture=starON;
