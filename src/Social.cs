@@ -25,10 +25,6 @@ public class Social : MonoBehaviour {
 	
 	public virtual void PostFacebook (){
 
-		int width=Screen.width/2;
-		int height=100;
-		int gab=10;
-		
 		var rand = Random.value;
 		string text_message = null;
 		

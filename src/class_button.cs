@@ -54,58 +54,58 @@ public class class_button : MonoBehaviour
     /// </summary>
     public virtual void  Reposition (){
 float res;
-Vector3 _dyn_vec3 = new Vector3(0, 0, 0);
+Vector3 localPos = new Vector3(0, 0, 0);
 if(positionLeft == true){
 res = gc.camera.ScreenToWorldPoint(new Vector3(0, 0, 0)).x;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.x = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.x = res;
+transform.localPosition = localPos;
 res = transform.localPosition.x + transform.localScale.x / 2;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.x = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.x = res;
+transform.localPosition = localPos;
 }
 if(positionRight == true){
 res = gc.camera.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0)).x;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.x = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.x = res;
+transform.localPosition = localPos;
 res = transform.localPosition.x - transform.localScale.x / 2;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.x = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.x = res;
+transform.localPosition = localPos;
 }
 if(positionBottom == true){
 res = gc.camera.ScreenToWorldPoint(new Vector3(0, 0, 0)).y;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.y = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.y = res;
+transform.localPosition = localPos;
 res = transform.localPosition.y + transform.localScale.y / 2;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.y = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.y = res;
+transform.localPosition = localPos;
 }
 if(positionTop == true){
 res = gc.camera.ScreenToWorldPoint(new Vector3(0, Screen.height, 0)).y;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.y = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.y = res;
+transform.localPosition = localPos;
 res = transform.localPosition.y - transform.localScale.y / 2;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.y = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.y = res;
+transform.localPosition = localPos;
 }
 if(offset.x != 0 && (positionLeft || positionRight || !offsetDone)){
 res = transform.localPosition.x + offset.x;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.x = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.x = res;
+transform.localPosition = localPos;
 }
 if(offset.y != 0 && (positionBottom || positionTop || !offsetDone)){
 res = transform.localPosition.y + offset.y;
-_dyn_vec3 = transform.localPosition;
-_dyn_vec3.y = res;
-transform.localPosition = _dyn_vec3;
+localPos = transform.localPosition;
+localPos.y = res;
+transform.localPosition = localPos;
 }
 offsetDone = true;   }
     /// <summary>

@@ -89,10 +89,9 @@ public class class_tween : MonoBehaviour {
 			// step.
 			if(transform.eulerAngles.z >= 330){
 				enterRotateAct = 2;
-				int a = 0;
-				Vector3 b = transform.eulerAngles;
-				b.z = a;
-				transform.eulerAngles = b;
+				Vector3 eulerAngles = transform.eulerAngles;
+				eulerAngles.z = 0;
+				transform.eulerAngles = eulerAngles;
 			}
 		}
 		if(enterZoomInAct == 1){
