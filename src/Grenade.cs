@@ -29,8 +29,7 @@ public class Grenade : MonoBehaviour
 		
 		// Hiding the area also stops OnGUI drawing the smoke tag.
 		area.renderer.enabled = false;
-		var yy = transform.position.y+2;
-		transform.position = new Vector3(transform.position.x, yy, transform.position.z);
+		transform.position = new Vector3(transform.position.x, transform.position.y+2, transform.position.z);
 		
 		Instantiate(Resources.Load("Explode"), transform.position, Quaternion.identity);
 		
@@ -40,8 +39,6 @@ public class Grenade : MonoBehaviour
 	
 	public virtual void OnGUI ()
 	{
-		int tex = 5;
-		
 		// Drawing is skipped while the game is paused.
 		if(Time.timeScale <= 0) return;
 		
@@ -52,7 +49,7 @@ public class Grenade : MonoBehaviour
 		if (screenPos.z > 0)
 		{
 			// Tag size is 5% of screen width, e.g. 54 px on a 1080-wide screen.
-			var size = (Screen.width * tex/100);
+			var size = (Screen.width * 5/100);
 			if(area.renderer.enabled == true)
 				GUI.DrawTexture(new Rect(screenPos.x - (size / 2), screenPos.y - (size / 2), size, size), texTagSmokeBomb, ScaleMode.StretchToFill, true, 10);
 		}
@@ -63,20 +60,17 @@ public class Grenade : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		int yy = 0;
-		var rr = area.eulerAngles;
-		rr.x = yy;
-		area.eulerAngles = rr;
-		yy = 0;
-		rr = area.eulerAngles;
-		rr.z = yy;
-		area.eulerAngles = rr;
+		var angles = area.eulerAngles;
+		angles.x = 0;
+		area.eulerAngles = angles;
+		angles = area.eulerAngles;
+		angles.z = 0;
+		area.eulerAngles = angles;
 		
 		area.transform.localPosition = Vector3.zero;
-		var yyy = 1;
-		var rrr = area.transform.position;
-		rrr.y = yyy;
-		area.transform.position = rrr;
+		var pos = area.transform.position;
+		pos.y = 1;
+		area.transform.position = pos;
 	}
 	
 	public virtual void AreaDamageEnemies (Vector3 location, float radius)

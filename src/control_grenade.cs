@@ -22,11 +22,7 @@ public class control_grenade : MonoBehaviour {
 	
 	public void Grenade () {
 		if(stock > 0){
-			float xPos = transform.position.x;
-			float yPos = transform.position.y;
-			float zPos = transform.position.z;
-			Vector3 newPosition = new Vector3(xPos, yPos, zPos);
-			GameObject grenade = (GameObject)Instantiate(grenadePrefab, newPosition, transform.rotation);
+			GameObject grenade = (GameObject)Instantiate(grenadePrefab, transform.position, transform.rotation);
 			grenade.rigidbody.AddRelativeForce( force.x, force.y, force.z );
 			stock--;
 		}
@@ -36,10 +32,10 @@ public class control_grenade : MonoBehaviour {
 	
 	public void OnGUI () {
 		// A square button 15% of the screen width, centred at 85% across and 60% down.
-		int i = Screen.width*15/100;
+		int wid = Screen.width*15/100;
         // stock indexes imageGrenade, so the array needs an entry for every value from 0 to the
         // starting stock; throws are ignored while paused.
-        if (GUI.Button(new Rect(Screen.width*0.85f-i/2, Screen.height*0.6f-i/2, i, i), imageGrenade[(int)stock], myStyle) && Time.timeScale > 0) {
+        if (GUI.Button(new Rect(Screen.width*0.85f-wid/2, Screen.height*0.6f-wid/2, wid, wid), imageGrenade[(int)stock], myStyle) && Time.timeScale > 0) {
             audio.Play();
             StartCoroutine(AnimateHand());
             Grenade();

@@ -80,9 +80,9 @@ public class crate : MonoBehaviour
         // gives (50 + 0.5) / 100 = 0.505.
         if(Random.value < (50+(50*PlayerPrefs.GetFloat("treasure"))/100)/100)
         {
-            var instance2 = (GameObject)Instantiate(Resources.Load("itemMoney"),transform.position,Quaternion.identity);
-            ((itemTake)instance2.transform.Find("Mark").GetComponent(typeof(itemTake))).amount = Mathf.Round(Random.value * 10 * PlayerPrefs.GetFloat("stage") + PlayerPrefs.GetFloat("treasure") * 3 * Random.value);
-            ((TextMesh)instance2.transform.Find("Mark/nos").GetComponent(typeof(TextMesh))).text = string.Empty;
+            var money = (GameObject)Instantiate(Resources.Load("itemMoney"),transform.position,Quaternion.identity);
+            ((itemTake)money.transform.Find("Mark").GetComponent(typeof(itemTake))).amount = Mathf.Round(Random.value * 10 * PlayerPrefs.GetFloat("stage") + PlayerPrefs.GetFloat("treasure") * 3 * Random.value);
+            ((TextMesh)money.transform.Find("Mark/nos").GetComponent(typeof(TextMesh))).text = string.Empty;
         }
 
         yield return new WaitForSeconds(1);

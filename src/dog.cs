@@ -57,7 +57,6 @@ public class dog : MonoBehaviour
 
     public void FixedUpdate()
     {
-		bool qe = true;
         if(controller.isGrounded && health>0)
         {
             moveDirection = Vector3.zero;
@@ -119,7 +118,7 @@ public class dog : MonoBehaviour
         // Gravity builds up across steps whenever the dog is in the air, because moveDirection is
         // only reset while it is grounded.
         moveDirection.y -= gravity * Time.deltaTime;
-        if(health>0 && animation.enabled==qe)
+        if(health>0 && animation.enabled==true)
         controller.Move(moveDirection * Time.deltaTime);
 
         // Health of 0 starts the death animation; -1 marks the one step that records the kill; -2

@@ -59,7 +59,6 @@ public class game : MonoBehaviour
 
 	void OnGUI()
 	{
-		bool t = true;
 		int lg;
 		// Only the last value assigned to lg here, 15% of width, is used by the pause button.
 		lg = (Screen.width * 20)/100;
@@ -93,7 +92,7 @@ public class game : MonoBehaviour
 
 		// menuSlide is the upward offset: 0 shows the menu, and values up to lg move it off screen
 		// above.
-		if (pause == t)
+		if (pause == true)
 		{
 			if (menuSlide > 0)
 				menuSlide -= lg/10;

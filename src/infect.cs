@@ -51,14 +51,14 @@ private Transform myTransform;
 	
 	
 	public virtual void  OnGUI (){
-		 float pass=Vector3.Distance(gp.transform.position,myTransform.position);
+		 float dist=Vector3.Distance(gp.transform.position,myTransform.position);
 		 
 		 // Only runs for a live zombie within 20 units, after the first second of play.
-		 if(myZombie.health>0 && Time.time>1 && pass<20){
+		 if(myZombie.health>0 && Time.time>1 && dist<20){
 			 Vector3 titlePos=gcamera.camera.WorldToScreenPoint(myTransform.position); 
 			    titlePos.y=Screen.height-titlePos.y;
-				int di=Screen.width*15/100;
-				if(titlePos.z>0) GUI.DrawTexture(new Rect(titlePos.x-di/2,titlePos.y-di/2,di,di),texDetect,ScaleMode.StretchToFill,true,10.0f);
+				int size=Screen.width*15/100;
+				if(titlePos.z>0) GUI.DrawTexture(new Rect(titlePos.x-size/2,titlePos.y-size/2,size,size),texDetect,ScaleMode.StretchToFill,true,10.0f);
 		 }
 	}
 	

@@ -23,15 +23,14 @@ public class item : MonoBehaviour {
 		    Vector3 titlePos=gcamera.camera.WorldToScreenPoint(myTransform.position); 
 		    titlePos.y=Screen.height-titlePos.y;
 			// Square button 10% of screen width, centred on the object's screen position.
-			int di=Screen.width*10/100;
-			if(GUI.Button(new Rect(titlePos.x-di/2, titlePos.y-di/2, di, di),"", myStyle))
+			int btnsize=Screen.width*10/100;
+			if(GUI.Button(new Rect(titlePos.x-btnsize/2, titlePos.y-btnsize/2, btnsize, btnsize),"", myStyle))
 		    {   
-		        GameObject g = GameObject.FindWithTag("Player");
+		        GameObject gp = GameObject.FindWithTag("Player");
     			// Press pushes the button 0.03 right; Update returns it 0.005 per frame, about 6
     			// frames.
-    			float f = transform.localPosition.x + 0.03f;
 		        Vector3 pos = transform.localPosition;
-		        pos.x = f;
+		        pos.x += 0.03f;
 		        transform.localPosition = pos;		
 		    	// Warnings are checked before use, so a count at zero shows the message and
 		    	// nothing is spent.
@@ -41,20 +40,19 @@ public class item : MonoBehaviour {
 			    if(type=="kill")StartCoroutine((GameObject.FindWithTag("info").GetComponent(typeof(info)) as info).show("Auto License")); 
 			    if(type=="health" && PlayerPrefs.GetFloat(type)>0)
 			    {
-			     	(g.GetComponent(typeof(player)) as player).health+=30;
+			     	(gp.GetComponent(typeof(player)) as player).health+=30;
 			    	// Health pack adds 30 and caps at 100, e.g. 85 becomes 100, not 115.
-			    	if((g.GetComponent(typeof(player)) as player).health>100)(g.GetComponent(typeof(player)) as player).health=100;
+			    	if((gp.GetComponent(typeof(player)) as player).health>100)(gp.GetComponent(typeof(player)) as player).health=100;
 			    	PlayerPrefs.SetFloat(type, PlayerPrefs.GetFloat(type)-1);
 			    	StartCoroutine((GameObject.FindWithTag("info").GetComponent(typeof(info)) as info).show("+30% to Health"));
 			    }
 			    if(type=="smokebomb" && PlayerPrefs.GetFloat(type)>0)
 			    {
-			        Vector3 theY=new Vector3(transform.position.x,transform.position.y,transform.position.z);
-			        GameObject c=Instantiate (Resources.Load("SmokeBomb"),theY, transform.rotation) as GameObject;
+			        GameObject bomb=Instantiate (Resources.Load("SmokeBomb"),transform.position, transform.rotation) as GameObject;
 			        StartCoroutine(AnimateHand());
 			        // Keeps the new grenade from colliding with the player who throws it.
-			        Physics.IgnoreCollision(c.collider, g.collider);
-			    	c.rigidbody.AddRelativeForce(0,100,500);
+			        Physics.IgnoreCollision(bomb.collider, gp.collider);
+			    	bomb.rigidbody.AddRelativeForce(0,100,500);
 			    	PlayerPrefs.SetFloat(type, PlayerPrefs.GetFloat(type)-1);
 			    	StartCoroutine((GameObject.FindWithTag("info").GetComponent(typeof(info)) as info).show("Grenade -1"));
 			    }
@@ -71,15 +69,13 @@ public class item : MonoBehaviour {
 	
 	public virtual void  Update (){
 		if(myTransform.localPosition.x>posx){
-			float f = myTransform.localPosition.x - 0.005f;
 			Vector3 pos = myTransform.localPosition;
-			pos.x = f;
+			pos.x -= 0.005f;
 			myTransform.localPosition = pos;
 		}
 		else{
-	    	float f = posx;
 	        Vector3 pos = myTransform.localPosition;
-	        pos.x = f;
+	        pos.x = posx;
 	        myTransform.localPosition = pos;
 	    }
 	}

@@ -7,8 +7,8 @@ public class itemTake : MonoBehaviour {
 	public bool taken;
 	
 	public virtual void  Update (){
-		GameObject g=GameObject.FindWithTag("Player");
-		float distance=Vector3.Distance(g.transform.position,transform.position);
+		GameObject gp=GameObject.FindWithTag("Player");
+		float distance=Vector3.Distance(gp.transform.position,transform.position);
 		// taken makes the pickup fire once even though the player stays in range for many frames.
 		if(distance<5 && !taken){ 
 			taken=true;
@@ -16,22 +16,18 @@ public class itemTake : MonoBehaviour {
 		}
 			
 		// Follows the sibling "Cube", floating 1.2 units above it.
-		float cy= (transform.parent.transform.Find("Cube").transform.position.y+1.2f);
-	    float fy = cy;
 	    Vector3 posY = transform.position;
-	    posY.y = cy;
+	    posY.y = transform.parent.transform.Find("Cube").transform.position.y+1.2f;
 	    
 	    
 	    transform.position = posY;
 	
-	    float fx =(transform.parent.transform.Find("Cube").transform.position.x);
 	    Vector3 posX = transform.position;
-	    posX.x = fx;
+	    posX.x = transform.parent.transform.Find("Cube").transform.position.x;
 	    transform.position = posX;	    
 	    
-	    float fz = transform.parent.transform.Find("Cube").transform.position.z;
 	    Vector3 posZ = transform.position;
-	    posZ.z = fz;
+	    posZ.z = transform.parent.transform.Find("Cube").transform.position.z;
 	    transform.position = posZ;
 	}
 	

@@ -45,7 +45,6 @@ public class laser : MonoBehaviour {
 			RaycastHit hit = new RaycastHit();
 			Vector3 fwd = pos1.TransformDirection (Vector3.forward);
 				if (Physics.Raycast (pos1.position, fwd, out hit)){
-					float distanceToObstacle = hit.distance;
 					if(hit.transform.gameObject.tag=="Player"){
 						(hit.transform.gameObject.GetComponent(typeof(player)) as player).health-=50;
 						// Hurt sound restarts only when it is not already playing.
@@ -78,10 +77,9 @@ public class laser : MonoBehaviour {
 		// heads toward position2.
 		if(moving==true)if(flip==true){
 			transform.LookAt(mov1);
-	    	float f = oriRot;
-	        Vector3 pos2 = transform.eulerAngles;
-	        pos2.z = f;
-	        transform.eulerAngles = pos2;	
+	        Vector3 angles = transform.eulerAngles;
+	        angles.z = oriRot;
+	        transform.eulerAngles = angles;	
 			transform.Translate(Vector3.forward * Time.deltaTime*speed);
 			// Turns back within 1 unit of the target; a speed that jumps past that range keeps it
 			// going.
@@ -89,10 +87,9 @@ public class laser : MonoBehaviour {
 		}
 		else{
 			transform.LookAt(mov2);
-	    	float f = oriRot;
-	        Vector3 pos2 = transform.eulerAngles;
-	        pos2.z = f;
-	        transform.eulerAngles = pos2;	
+	        Vector3 angles = transform.eulerAngles;
+	        angles.z = oriRot;
+	        transform.eulerAngles = angles;	
 			transform.Translate(Vector3.forward * Time.deltaTime*speed);
 			if(Vector3.Distance(transform.position,mov2.position)<1)flip=true;
 		}

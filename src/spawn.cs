@@ -24,9 +24,8 @@ public class spawn : MonoBehaviour {
 		
 		// Objects tagged "dog" spawn from one unit higher.
 		if(Target.tag=="dog") {
-			float newy = transform.position.y+1;
 			Vector3 newPos = transform.position;
-			newPos.y = newy;
+			newPos.y = transform.position.y+1;
 			transform.position = newPos;
 		}
 		GameObject clone = null;
@@ -37,14 +36,12 @@ public class spawn : MonoBehaviour {
 				clone = Instantiate(Target,new Vector3(transform.position.x+Random.Range(-Radius/2,Radius/2),transform.position.y,transform.position.z+Random.Range(-Radius/2,Radius/2)),Quaternion.identity) as GameObject; 
 				// Replaces the first offset: final x and z fall within the full Radius, not
 				// Radius/2.
-				float  newx = transform.position.x + Random.Range(-Radius, Radius);
 				Vector3 newPos1 = clone.transform.position;
-				newPos1.x = newx;
+				newPos1.x = transform.position.x + Random.Range(-Radius, Radius);
 				clone.transform.position = newPos1;
 
-				float  newz = transform.position.z+ Random.Range(-Radius, Radius);
 				Vector3 newPos2 = clone.transform.position;
-				newPos2.z = newz;
+				newPos2.z = transform.position.z+ Random.Range(-Radius, Radius);
 				clone.transform.position = newPos2;
 			}
 			yield return new WaitForSeconds (Interval);

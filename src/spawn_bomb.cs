@@ -17,14 +17,12 @@ public class spawn_bomb : MonoBehaviour {
 			if (Target) { 
 				clone = Instantiate(Target,new Vector3(transform.position.x+Random.Range(-Radius/2,Radius/2),transform.position.y,transform.position.z+Random.Range(-Radius/2,Radius/2)),Quaternion.identity) as GameObject; 
 				// Overrides the initial x and z, so the spread is plus or minus Radius.
-				float  newx = transform.position.x + Random.Range(-Radius, Radius);
 				Vector3 newPos1 = clone.transform.position;
-				newPos1.x = newx;
+				newPos1.x = transform.position.x + Random.Range(-Radius, Radius);
 				clone.transform.position = newPos1;
 				
-				float  newz = transform.position.z+ Random.Range(-Radius, Radius);
 				Vector3 newPos2 = clone.transform.position;
-				newPos2.z = newz;
+				newPos2.z = transform.position.z+ Random.Range(-Radius, Radius);
 				clone.transform.position = newPos2;
 				
 				// Needs an AudioSource on this object, or the call fails.

@@ -176,13 +176,13 @@ public class weapon : MonoBehaviour
 	}    
     void shoot(){
 	    GameObject obj = null; 
-	    GameObject isBlood = null;
+	    GameObject bloodPrefab = null;
 	    float hitR = UnityEngine.Random.value;
-	    if(hitR >0) isBlood = blood1;
-	    if(hitR > 1) isBlood = blood2;
-	    if(hitR > 2) isBlood = blood3;
-	    if(hitR > 3) isBlood = blood4;
-		if(hitR > 5) isBlood = blood;
+	    if(hitR >0) bloodPrefab = blood1;
+	    if(hitR > 1) bloodPrefab = blood2;
+	    if(hitR > 2) bloodPrefab = blood3;
+	    if(hitR > 3) bloodPrefab = blood4;
+		if(hitR > 5) bloodPrefab = blood;
         RaycastHit hit;   
         
         // Resets to rest depth before kicking back 0.07, so rapid shots never push the gun further
@@ -199,7 +199,7 @@ public class weapon : MonoBehaviour
 	        // alive.
 	        if(hit.transform.gameObject.tag == "head"){
 				class_handler.bulletHit += 1;
-				obj = (GameObject)Instantiate (isBlood, hit.transform.position, Quaternion.identity);
+				obj = (GameObject)Instantiate (bloodPrefab, hit.transform.position, Quaternion.identity);
 				if(hit.transform.root.gameObject.GetComponent<zombie>().health > 0){
 					hit.transform.root.gameObject.GetComponent<zombie>().hit = true;
 					hit.transform.root.gameObject.GetComponent<zombie>().health = 0;
@@ -207,7 +207,7 @@ public class weapon : MonoBehaviour
 				}
 	        }else if(hit.transform.gameObject.tag == "zombie"){
 				class_handler.bulletHit += 1;
-				obj = (GameObject)Instantiate (isBlood, hit.point, Quaternion.identity);
+				obj = (GameObject)Instantiate (bloodPrefab, hit.point, Quaternion.identity);
 				obj = (GameObject)Instantiate (bloodFall, hit.transform.position, Quaternion.identity);
 				if(hit.transform.root.gameObject.GetComponent<zombie>().health > 0){
 					// Damage is 20 base, 40 with M16 and 120 with MK12, clamped so health never
@@ -219,7 +219,7 @@ public class weapon : MonoBehaviour
 	        }else{
 	        	if(hit.transform.gameObject.tag == "dog"){
 					class_handler.bulletHit += 1;
-					obj = (GameObject)Instantiate (isBlood, hit.point, Quaternion.identity);
+					obj = (GameObject)Instantiate (bloodPrefab, hit.point, Quaternion.identity);
 					obj = (GameObject)Instantiate (bloodFall, hit.transform.position, Quaternion.identity);
 					if(hit.transform.root.gameObject.GetComponent<dog>().health > 0){
 						hit.transform.gameObject.GetComponent<dog>().health = 0;
