@@ -22,14 +22,12 @@ public class camera : MonoBehaviour
 	/// </summary>
 	public virtual void Update ()
 	{
-		var yy = breath.y + Mathf.Sin(Time.time) / 100f;
-		var rr = myTransform.localPosition;
-		rr.y = yy;
-		myTransform.localPosition = rr;
+		var localPos = myTransform.localPosition;
+		localPos.y = breath.y + Mathf.Sin(Time.time) / 100f;
+		myTransform.localPosition = localPos;
 		
-		yy = breath.x + Mathf.Sin(Time.time) / 100f;
-		rr = myTransform.localPosition;
-		rr.x = yy;
-		myTransform.localPosition = rr;
+		localPos = myTransform.localPosition;
+		localPos.x = breath.x + Mathf.Sin(Time.time) / 100f;
+		myTransform.localPosition = localPos;
 	}
 }

@@ -90,12 +90,12 @@ public class drama : MonoBehaviour
 		// level load.
 		if (!transform.Find("Loading").renderer.enabled)
 		{
-			int lg;
+			int btnsize;
 			// Button height is 7% of screen width and its width is three times that; at 1000 px
 			// wide it is 210 by 70 in the bottom-right corner.
-			lg = (Screen.width * 7)/100;
-			GUI.DrawTexture(new Rect(Screen.width - (lg*3),Screen.height - lg,(lg*3),lg), texButtSkip, ScaleMode.StretchToFill, true, 10.0f);
-			if (GUI.Button(new Rect(Screen.width - (lg*3),Screen.height - lg,(lg*3),lg), string.Empty, myStyle))
+			btnsize = (Screen.width * 7)/100;
+			GUI.DrawTexture(new Rect(Screen.width - (btnsize*3),Screen.height - btnsize,(btnsize*3),btnsize), texButtSkip, ScaleMode.StretchToFill, true, 10.0f);
+			if (GUI.Button(new Rect(Screen.width - (btnsize*3),Screen.height - btnsize,(btnsize*3),btnsize), string.Empty, myStyle))
 				StartCoroutine(gotoLevel(8));
 		}
 	}

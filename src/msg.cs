@@ -21,7 +21,6 @@ public class msg : MonoBehaviour {
     public void OnGUI()
     {
      GameObject gcamera=GameObject.FindWithTag("MainCamera");
-      GameObject gmsg=GameObject.FindWithTag("msg");
       
       Vector3 position = gcamera.camera.WorldToScreenPoint (transform.Find("ok").position);
       position.y = Screen.height - position.y;
@@ -166,13 +165,12 @@ public class msg : MonoBehaviour {
     
     public void displayAddDel()
     {
-    bool swt=true;
     if(nos==1) transform.Find("delete").renderer.enabled=false;
     else transform.Find("delete").renderer.enabled=true;
     if(nos==100) transform.Find("add").renderer.enabled=false;
     else transform.Find("add").renderer.enabled=true;
     // Single items and full storage hide all quantity controls, whatever nos is.
-    if(PlayerPrefs.GetFloat("single")==1 || max==swt)
+    if(PlayerPrefs.GetFloat("single")==1 || max==true)
     {
     transform.Find("add").renderer.enabled=false;
     transform.Find("nos").renderer.enabled=false;

@@ -54,9 +54,8 @@ public class sale : MonoBehaviour {
 					gmsg.transform.Find("pic").renderer.material.mainTexture=transform.Find("pic").renderer.material.mainTexture;
 					StartCoroutine(((msg)gmsg.GetComponent(typeof(msg))).showMsg(desc));
 					// Shift left by 0.5 so FixedUpdate animates a small bounce back to posx.
-					float  newx=transform.position.x-0.5f;
 					Vector3 newPos = transform.position;
-					newPos.x = newx;
+					newPos.x = transform.position.x-0.5f;
 					transform.position = newPos;
 					transform.parent.audio.Play();
 				}
@@ -78,9 +77,8 @@ public class sale : MonoBehaviour {
 		// Moves right at 4 units per second, then snaps to posx exactly so it never overshoots.
 		if(transform.position.x<posx) transform.Translate( Vector3.right * Time.deltaTime * 4);
 		else {
-			float  newx=posx;
 			Vector3 newPos = transform.position;
-			newPos.x = newx;
+			newPos.x = posx;
 			transform.position = newPos;
 		}
 	}

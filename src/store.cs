@@ -34,14 +34,13 @@ public class store : MonoBehaviour {
 	
 	public virtual void FixedUpdate (){
 		//view credit
-		bool okToContinue = true;
 		Transform txtCredit=transform.Find("credit");
 		((TextMesh)txtCredit.GetComponent(typeof(TextMesh))).text="$"+PlayerPrefs.GetFloat("credit");
 		float credit = PlayerPrefs.GetFloat("credit");
 		
 		// Setting reset in the inspector wipes all PlayerPrefs once, including credit and unlocks,
 		// then clears itself.
-		if(reset==okToContinue) {
+		if(reset==true) {
 			PlayerPrefs.DeleteAll();
 			reset = false;
 		}

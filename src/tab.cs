@@ -47,16 +47,14 @@ public class tab : MonoBehaviour {
 	public virtual void FixedUpdate () {
 		// Moves 1 unit per fixed step; posy values are whole numbers, so it lands exactly on them.
 		if(transform.localPosition.y<posy) { 
-			float  newX = transform.localPosition.y + 1;
 			Vector3 newPos = transform.localPosition;
-			newPos.y = newX;
+			newPos.y = transform.localPosition.y + 1;
 			transform.localPosition = newPos; 
 		}
 		
 		if(transform.localPosition.y>posy) { 
-			float  newX = transform.localPosition.y - 1;
 			Vector3 newPos = transform.localPosition;
-			newPos.y = newX;
+			newPos.y = transform.localPosition.y - 1;
 			transform.localPosition = newPos; 
 
 		}

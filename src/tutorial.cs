@@ -92,13 +92,13 @@ public class tutorial : MonoBehaviour
 	    // Wavy vertical line: point i sits at y = 0.2i + 0.5, and x sways by half a sine around
 	    // 2.5; with 20 points it spans y 0.5 to 4.3.
 	    for(int i = 0 ; i < lengthOfLineRenderer ; i++){
-	    	Vector3 vec1 = new Vector3(Mathf.Sin(i+Time.time)/2,i*0.2f+0.5f,0); 
-	    	vec1.x += 2.5f;
-    		lineRenderer.SetPosition(i,vec1);
+	    	Vector3 point = new Vector3(Mathf.Sin(i+Time.time)/2,i*0.2f+0.5f,0); 
+	    	point.x += 2.5f;
+    		lineRenderer.SetPosition(i,point);
     	}
-    	Vector3 vec = transform.Find("Tutorial").localPosition;
-    	vec.y = tutPos;
-    	transform.Find("Tutorial").localPosition = vec;
+    	Vector3 localPos = transform.Find("Tutorial").localPosition;
+    	localPos.y = tutPos;
+    	transform.Find("Tutorial").localPosition = localPos;
     }
     
 	IEnumerator gotoLevel(int page) {
